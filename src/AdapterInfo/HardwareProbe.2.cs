@@ -1,0 +1,292 @@
+using System.Collections;
+using System.Management;
+
+namespace AdapterInfo
+{
+    internal sealed partial class HardwareProbe
+    {
+        private static string GetStorageSerial()
+        {
+            if (flagThree)
+            {
+                return (string)cachedStorageSerial;
+            }
+            // The flag is set before the query runs, so a failed or empty lookup is never retried.
+            // Later calls return whatever the cache holds at that point.
+            flagThree = true;
+
+            try
+            {
+                ArrayList deviceIds = new ArrayList();
+                ManagementObjectSearcher searcher = new ManagementObjectSearcher(ResourceStrings.StringTable.iAGT7PZUW(10958));
+                // The first pass skips devices that lack either of the two checked properties,
+                // that match either excluded value, or that carry the extra excluded value. The
+                // first device with a usable serial wins outright.
+                foreach (ManagementObject device in searcher.Get())
+                {
+                    if (device[ResourceStrings.StringTable.iAGT7PZUW(11020)] == null)
+                    {
+                        continue;
+                    }
+                    if (device[ResourceStrings.StringTable.iAGT7PZUW(10906)] == null)
+                    {
+                        continue;
+                    }
+                    if (device[ResourceStrings.StringTable.iAGT7PZUW(10906)].ToString() == ResourceStrings.StringTable.iAGT7PZUW(10936))
+                    {
+                        continue;
+                    }
+                    if (device[ResourceStrings.StringTable.iAGT7PZUW(10906)].ToString() == ResourceStrings.StringTable.iAGT7PZUW(10946))
+                    {
+                        continue;
+                    }
+                    if (device[ResourceStrings.StringTable.iAGT7PZUW(10862)] != null
+                        && device[ResourceStrings.StringTable.iAGT7PZUW(10862)].ToString() == ResourceStrings.StringTable.iAGT7PZUW(11040))
+                    {
+                        continue;
+                    }
+
+                    object serial = device[ResourceStrings.StringTable.iAGT7PZUW(11074)];
+                    // A serial counts as usable only if it is non-null, not blank after trimming,
+                    // and its untrimmed first character is not the control character 31. The
+                    // trimmed form is what gets cached.
+                    if (serial != null && serial.ToString().Trim() != string.Empty && serial.ToString()[0] != (char)31)
+                    {
+                        cachedStorageSerial = serial.ToString().Trim();
+                        return (string)cachedStorageSerial;
+                    }
+
+                    // Devices without a usable serial of their own keep their identifier, in
+                    // enumeration order, for the second pass.
+                    deviceIds.Add(device[ResourceStrings.StringTable.iAGT7PZUW(11020)].ToString());
+                }
+
+                searcher = new ManagementObjectSearcher(ResourceStrings.StringTable.iAGT7PZUW(11102));
+                // This one collection is enumerated again for every remembered identifier rather
+                // than queried once per identifier.
+                ManagementObjectCollection configurations = searcher.Get();
+                foreach (string deviceId in deviceIds)
+                {
+                    foreach (ManagementObject configuration in configurations)
+                    {
+                        if (configuration[ResourceStrings.StringTable.iAGT7PZUW(11172)] == null)
+                        {
+                            continue;
+                        }
+                        if (configuration[ResourceStrings.StringTable.iAGT7PZUW(11172)].ToString() != deviceId)
+                        {
+                            continue;
+                        }
+
+                        object serial = configuration[ResourceStrings.StringTable.iAGT7PZUW(11074)];
+                        // A missing serial on a matching entry only skips that entry, so another
+                        // entry with the same identifier can still supply one.
+                        if (serial == null)
+                        {
+                            continue;
+                        }
+                        // An empty serial, or one starting with character 31, gives up on this
+                        // identifier entirely and moves on to the next one.
+                        if (serial.ToString() == string.Empty || serial.ToString()[0] == (char)31)
+                        {
+                            break;
+                        }
+
+                        // Unlike the first pass, this value also has one substring removed after
+                        // trimming.
+                        cachedStorageSerial = serial.ToString().Trim().Replace(ResourceStrings.StringTable.iAGT7PZUW(10188), "");
+                        return (string)cachedStorageSerial;
+                    }
+                }
+            }
+            catch
+            {
+                // Any WMI failure caches an empty string, but the method still returns an empty
+                // string either way.
+                cachedStorageSerial = "";
+            }
+            return "";
+        }
+
+        private static string GetSystemUuid()
+        {
+            if (!flagFour)
+            {
+                flagFour = true;
+                try
+                {
+                    cachedSystemUuid = GetSystemInfo();
+                }
+                catch
+                {
+                    cachedSystemUuid = ResourceStrings.StringTable.iAGT7PZUW(11182);
+                }
+            }
+            return (string)cachedSystemUuid;
+        }
+
+        private static string GetAdapterMacAddress()
+        {
+            if (adapterMacLoaded)
+            {
+                return (string)cachedAdapterMac;
+            }
+            // This follows the same once-only scheme as GetStorageSerial. A failure or no match is
+            // not retried.
+            adapterMacLoaded = true;
+
+            try
+            {
+                ArrayList deviceIds = new ArrayList();
+                // The filters match GetStorageSerial's first pass without its extra exclusion.
+                // Here every surviving device goes to the second pass, whatever serial it has.
+                foreach (ManagementObject adapter in new ManagementObjectSearcher(ResourceStrings.StringTable.iAGT7PZUW(10958)).Get())
+                {
+                    if (adapter[ResourceStrings.StringTable.iAGT7PZUW(11020)] == null)
+                    {
+                        continue;
+                    }
+                    if (adapter[ResourceStrings.StringTable.iAGT7PZUW(10906)] == null)
+                    {
+                        continue;
+                    }
+                    if (adapter[ResourceStrings.StringTable.iAGT7PZUW(10906)].ToString() == ResourceStrings.StringTable.iAGT7PZUW(10936))
+                    {
+                        continue;
+                    }
+                    if (adapter[ResourceStrings.StringTable.iAGT7PZUW(10906)].ToString() == ResourceStrings.StringTable.iAGT7PZUW(10946))
+                    {
+                        continue;
+                    }
+                    deviceIds.Add(adapter[ResourceStrings.StringTable.iAGT7PZUW(11020)].ToString());
+                }
+
+                ManagementObjectCollection configurations = new ManagementObjectSearcher(ResourceStrings.StringTable.iAGT7PZUW(11102)).Get();
+                foreach (string deviceId in deviceIds)
+                {
+                    foreach (ManagementObject configuration in configurations)
+                    {
+                        if (configuration[ResourceStrings.StringTable.iAGT7PZUW(11172)] == null)
+                        {
+                            continue;
+                        }
+                        if (configuration[ResourceStrings.StringTable.iAGT7PZUW(11172)].ToString() != deviceId)
+                        {
+                            continue;
+                        }
+
+                        object address = configuration[ResourceStrings.StringTable.iAGT7PZUW(11074)];
+                        if (address == null)
+                        {
+                            continue;
+                        }
+                        // An empty value, or one starting with character 31, abandons this
+                        // identifier. A null value only skips the entry.
+                        if (address.ToString() == string.Empty || address.ToString()[0] == (char)31)
+                        {
+                            break;
+                        }
+
+                        // Only the trimmed value is cached. No characters are removed, unlike line
+                        // 83.
+                        cachedAdapterMac = address.ToString().Trim();
+                        return (string)cachedAdapterMac;
+                    }
+                }
+            }
+            catch
+            {
+                cachedAdapterMac = "";
+            }
+            return "";
+        }
+
+        private static string GetBiosSerial2()
+        {
+            if (!biosSerialLoaded)
+            {
+                try
+                {
+                    string serial = string.Empty;
+                    ManagementClass managementClass = new ManagementClass(ResourceStrings.StringTable.iAGT7PZUW(10674));
+                    // Instances are read in order until one yields a non-empty value. Later
+                    // instances are ignored once one is found.
+                    foreach (ManagementObject instance in managementClass.GetInstances())
+                    {
+                        if (serial == string.Empty)
+                        {
+                            try
+                            {
+                                // A missing property or null value throws here. The inner catch
+                                // swallows it so the next instance is still tried.
+                                serial = instance.Properties[ResourceStrings.StringTable.iAGT7PZUW(10730)].Value.ToString();
+                                if (serial.Length != 0)
+                                {
+                                    break;
+                                }
+                                // This resets the value to empty, so the outer check keeps looking
+                                // at the following instances.
+                                serial = string.Empty;
+                            }
+                            catch
+                            {
+                            }
+                        }
+                    }
+                    cachedBiosSerial = serial;
+                }
+                catch
+                {
+                }
+                // This is set outside the try, so a failed enumeration also caches permanently,
+                // with the cache left unchanged.
+                biosSerialLoaded = true;
+            }
+            return (string)cachedBiosSerial;
+        }
+
+        private static string GetBaseboardSerial()
+        {
+            if (!baseboardSerialLoaded)
+            {
+                string serial = string.Empty;
+                try
+                {
+                    if (serial == string.Empty)
+                    {
+                        // This uses the same first-non-empty-instance scheme as GetBiosSerial2.
+                        // Per-instance errors are swallowed.
+                        ManagementClass managementClass = new ManagementClass(ResourceStrings.StringTable.iAGT7PZUW(11216));
+                        foreach (ManagementObject instance in managementClass.GetInstances())
+                        {
+                            if (serial == string.Empty)
+                            {
+                                try
+                                {
+                                    string value = instance.Properties[ResourceStrings.StringTable.iAGT7PZUW(11074)].Value.ToString();
+                                    serial = value;
+                                    if (serial.Length != 0)
+                                    {
+                                        break;
+                                    }
+                                    serial = string.Empty;
+                                }
+                                catch
+                                {
+                                }
+                            }
+                        }
+                    }
+                }
+                catch
+                {
+                }
+                // The cache always receives a string here, and it is empty when nothing usable was
+                // found or the query failed.
+                cachedBaseboardSerial = serial;
+                baseboardSerialLoaded = true;
+            }
+            return (string)cachedBaseboardSerial;
+        }
+    }
+}

@@ -1,0 +1,161 @@
+using SmartFrameWork;
+using xPCSCore;
+namespace xPCTargetLib
+{
+    public class xPCTargetInfo : SmartFrameWork.FolderInfo, SmartFrameWork.IFolderInfo
+    {
+        public xPCTargetInfo(SmartFrameWork.FolderInfo _Parent) : base(_Parent)
+        {
+
+        }
+
+        /// <summary>
+        /// Address and port are kept as plain text; neither this class nor the dialog checks their
+        /// format.
+        /// </summary>
+        private string _IpAddress;
+        public string IpAddress
+        {
+            get { return _IpAddress; }
+            set { _IpAddress = value; }
+        }
+
+        private string _Port;
+        public string Port
+        {
+            get { return _Port; }
+            set { _Port = value; }
+        }        
+
+        private string _DlmFile;
+        public string DlmFile
+        {
+            get { return _DlmFile; }
+            set { _DlmFile = value; }
+        }
+
+        private string _DescriptionFile;
+        public string DescriptionFile
+        {
+            get { return _DescriptionFile; }
+            set { _DescriptionFile = value; }
+        }
+
+
+        /// <summary>
+        /// A second connect on an open target is refused with -1 and never reopens it, so the
+        /// caller must disconnect first.
+        /// </summary>
+        public override int ExecuteConnect()
+        {
+            if (IsConnected == false)
+            {
+                Info("xPC Target is trying to connect throght " + this.Address);
+                return Open();
+            }
+            else
+            {
+                string s = string.Format("xPCTarget {0} is already open.", this.Address);
+                Info(s);
+                Info("Please disconnect first befor doing anything.");
+                return -1;
+            }
+        }
+        public override int ExecuteDisconnect()
+        {
+            return Close();
+        }
+
+        public override int ExecuteClear()
+        {
+            // Both file sets are cleared in turn, and the result is always 1 whatever those calls
+            // return.
+            ClearDlmFiles();
+            ClearDescriptionFiles();
+            return 1;
+        }
+
+
+        /// <summary>
+        /// The dialog's values are written back only when it returns OK, so cancelling leaves every
+        /// property of this target as it was.
+        /// </summary>
+        public override void Config()
+        {
+            xPCConfigDialog dialog = new xPCConfigDialog();
+            dialog.CopyData(this);
+            if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+            {
+                dialog.PasteData(this);
+            }
+        }
+
+        #region ProtocolWrapper Interfaces
+
+        #region System
+
+        public  int GetHostName(ref string name)
+        {
+            return ExecuteGetHostName(ref name);
+        }
+
+     
+
+        #endregion
+
+        #region Target
+
+        public int InsertTarget(string descriptionFile)
+        {
+            return ExecuteInsertTarget(descriptionFile);
+        }
+
+        public int RemoveTarget(string name)
+        {
+            return ExecuteRemoveTarget(name);
+        }
+
+        public int ClearTargets()
+        {
+            return ExecuteClearTargets();
+        }        
+
+        /// <summary>
+        /// The list comes back through the ref string and goes only to the log, so callers receive
+        /// just the status code.
+        /// </summary>
+        public int ListTargets()
+        {
+            string str = null;             
+            int ret = ExecuteListTargets(ref str);
+            Info(str);
+            return ret;
+        }
+
+        /// <summary>
+        /// Always returns -1 and leaves attribList as passed in, whatever name or listType is
+        /// given.
+        /// </summary>
+        public int TargetAttributesExist(string name, ref EnumValuePairList attribList, int listType)
+        {
+            Info("Method not implemented.");
+            return -1;
+        }
+
+        /// <summary>
+        /// Always returns -1 and leaves attribList as passed in, whatever name or listType is
+        /// given.
+        /// </summary>
+        public int TargetGetAttributes(string name, ref EnumValuePairList attribList, int listType)
+        {
+            Info("Method not implemented.");
+            return -1;
+        }
+
+        #endregion
+
+    
+
+        #endregion
+    }
+}
