@@ -9,6 +9,8 @@ namespace ScriptLib
         private SmartFrameWork.SmartLicence.ProductLicense license;
         private xPCTargetConnector connector;
         private xPCTargetRunner runner;
+        private xPCLoadAppAction loadAction;
+        private xPCUnloadAppAction unloadAction;
 
         /// <summary>
         /// Returns null when the active workspace item is not a ProjectInfo or when it has no

@@ -1,8 +1,6 @@
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using MathWorks.xPCTarget.FrameWork;
-using MathWorks.xPCTarget.FrameWork.Comms.XPCProtection;
-using MathWorks.xPCTarget.FrameWork.Objects;
 using SmartFrameWork;
 using SmartFrameWork.Utils;
 using System;

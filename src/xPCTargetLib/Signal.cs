@@ -13,9 +13,9 @@ namespace xPCTargetLib
     [LicenseProvider(typeof(ProductLicenseProvider))]
 	public class Signal
 	{
-		private xPCSignal _xPCSignal;
+		private MathWorks.xPCTarget.FrameWork.xPCSignal _xPCSignal;
 
-        public xPCSignal XPCSignal
+        public MathWorks.xPCTarget.FrameWork.xPCSignal XPCSignal
 		{
             [MethodImpl(MethodImplOptions.NoInlining)]
 			get
@@ -30,7 +30,7 @@ namespace xPCTargetLib
 		}	
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public Signal(xPCSignal xPCSignal)
+        public Signal(MathWorks.xPCTarget.FrameWork.xPCSignal xPCSignal)
         {
             XPCSignal = xPCSignal;
         }

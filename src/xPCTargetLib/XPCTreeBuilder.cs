@@ -87,9 +87,9 @@ namespace xPCTargetLib
             // Signals must be tested first, because any other non-null element is cast to
             // xPCParameter and anything else throws InvalidCastException.
             if (data is xPCSignal)
-                id = string.Format("xPCSignal:{0}:{1}", data.Type, model.Name, ((xPCSignal) data).SigName);
+                id = string.Format("xPCSignal:{0}:{1}:{2}", data.Type, model.Name, ((xPCSignal) data).SigName);
             else if (data != null)
-                id = string.Format("xPCParameter:{0}", data.Type, ((xPCParameter) data).FullName);
+                id = string.Format("xPCParameter:{0}:{1}", data.Type, ((xPCParameter) data).FullName);
             else
                 id = null;
             return id;

@@ -86,6 +86,33 @@ namespace xPCTargetLib
                 configuration = value;
             }
         }
+
+        /// <summary>
+        /// The dialog edits a copy of the target, so Cancel leaves the target as it was.
+        /// </summary>
+        public void CopyData(xPCTargetInfo info)
+        {
+            Configuration = new xPCTargetInfo();
+            CopyValues(info, Configuration);
+        }
+
+        /// <summary>
+        /// Writes the values accepted with OK back to the target.
+        /// </summary>
+        public void PasteData(xPCTargetInfo info)
+        {
+            CopyValues(Configuration, info);
+        }
+
+        private static void CopyValues(xPCTargetInfo from, xPCTargetInfo to)
+        {
+            to.Text = from.Text;
+            to.Name = from.Name;
+            to.IpAddress = from.IpAddress;
+            to.Port = from.Port;
+            to.DlmFile = from.DlmFile;
+            to.DescriptionFile = from.DescriptionFile;
+        }
         /// <summary>
         /// Event handler for cancel button clicking.
         /// </summary>

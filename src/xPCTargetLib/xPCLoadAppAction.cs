@@ -3,7 +3,6 @@ using System.ComponentModel;
 using SmartFrameWork;
 using SmartFrameWork.SmartLicence;
 using SmartFrameWork.Utils;
-using ScriptLib;
 using System.IO;
 
 namespace xPCTargetLib

@@ -6,7 +6,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using Signal = xPCFramework.Signal;
 namespace xPCTargetLib
 {
     [LicenseProvider(typeof(ProductLicenseProvider))]

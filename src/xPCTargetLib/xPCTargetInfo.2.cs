@@ -9,7 +9,7 @@ using SmartFrameWork;
 namespace xPCTargetLib
 {
     [LicenseProvider(typeof(Licensing.LicenseKeyProvider))]
-    public class xPCTargetInfo : FolderInfo
+    public partial class xPCTargetInfo : FolderInfo
     {
         #region Private Fields
 

@@ -2,45 +2,12 @@ using SmartFrameWork;
 using xPCSCore;
 namespace xPCTargetLib
 {
-    public class xPCTargetInfo : SmartFrameWork.FolderInfo, SmartFrameWork.IFolderInfo
+    public partial class xPCTargetInfo : SmartFrameWork.FolderInfo, SmartFrameWork.IFolderInfo
     {
         public xPCTargetInfo(SmartFrameWork.FolderInfo _Parent) : base(_Parent)
         {
 
         }
-
-        /// <summary>
-        /// Address and port are kept as plain text; neither this class nor the dialog checks their
-        /// format.
-        /// </summary>
-        private string _IpAddress;
-        public string IpAddress
-        {
-            get { return _IpAddress; }
-            set { _IpAddress = value; }
-        }
-
-        private string _Port;
-        public string Port
-        {
-            get { return _Port; }
-            set { _Port = value; }
-        }        
-
-        private string _DlmFile;
-        public string DlmFile
-        {
-            get { return _DlmFile; }
-            set { _DlmFile = value; }
-        }
-
-        private string _DescriptionFile;
-        public string DescriptionFile
-        {
-            get { return _DescriptionFile; }
-            set { _DescriptionFile = value; }
-        }
-
 
         /// <summary>
         /// A second connect on an open target is refused with -1 and never reopens it, so the
