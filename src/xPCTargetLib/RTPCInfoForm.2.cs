@@ -17,7 +17,6 @@ using System.Threading.Tasks;
 using xPCFramework;
 using SmartCore.CompilerModel;
 using DevExpress.XtraGrid;
-using DevExpress.XtraGrid.Views.Grid.Handler;
 using DevExpress.XtraEditors;
 
 namespace xPCTargetLib

@@ -1,5 +1,4 @@
 using DevExpress.XtraEditors;
-using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using MathWorks.xPCTarget.FrameWork;
 using SmartFrameWork;
 using SmartFrameWork.Utils;
