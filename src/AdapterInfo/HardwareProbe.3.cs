@@ -5,7 +5,7 @@ namespace AdapterInfo
 {
    internal sealed partial class HardwareProbe
     {
-        private sealed partial class BigNumberOps
+        internal sealed partial class BigNumberOps
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             public static BigNumber MultiplyLimbs(object value, uint multiplier)
@@ -194,7 +194,7 @@ namespace AdapterInfo
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal static object ForwardUIntOp(object value, uint operand)
             {
-                return ProcessUInt(value, operand);
+                return MultiplyLimbs(value, operand);
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]

@@ -26,7 +26,7 @@ namespace AdapterInfo
                 {
                     text = (string)ConcatStrings(text, ResourceStrings.StringTable.iAGT7PZUW(10756));
                 }
-                text = (string)ConcatStrings(text, GetDiskSerial());
+                text = (string)ConcatStrings(text, GetStorageSerial());
             }
             if (useBiosSerial)
             {
@@ -34,7 +34,7 @@ namespace AdapterInfo
                 {
                     text = (string)ConcatStrings(text, ResourceStrings.StringTable.iAGT7PZUW(10756));
                 }
-                text = (string)ConcatStrings(text, GetBiosSerial());
+                text = (string)ConcatStrings(text, GetBiosSerial2());
             }
             if (useProcessor)
             {
@@ -64,7 +64,7 @@ namespace AdapterInfo
                 {
                     text = (string)ConcatStrings(text, ResourceStrings.StringTable.iAGT7PZUW(10756));
                 }
-                text = (string)ConcatStrings(text, GetDiskSerial());
+                text = (string)ConcatStrings(text, GetStorageSerial());
             }
             if (useBiosSerial)
             {
@@ -72,7 +72,7 @@ namespace AdapterInfo
                 {
                     text = (string)ConcatStrings(text, ResourceStrings.StringTable.iAGT7PZUW(10756));
                 }
-                text = (string)ConcatStrings(text, GetBiosSerial());
+                text = (string)ConcatStrings(text, GetBiosSerial2());
             }
             if (useMacAddress)
             {
@@ -80,7 +80,7 @@ namespace AdapterInfo
                 {
                     text = (string)ConcatStrings(text, ResourceStrings.StringTable.iAGT7PZUW(10756));
                 }
-                text = (string)ConcatStrings(text, GetMacAddress());
+                text = (string)ConcatStrings(text, AdapterMac.GetMacAddress());
             }
             return text;
         }
@@ -120,7 +120,7 @@ namespace AdapterInfo
 
             if (useDiskSerial)
             {
-                bytes = (byte[])ProtectData(GetEncodedBytes(GetUnicodeEncoding(), GetDiskSerial()));
+                bytes = (byte[])ProtectData(GetEncodedBytes(GetUnicodeEncoding(), GetStorageSerial()));
                 text = (string)ConcatStrings(text, bytes[3].ToString(format));
                 text = (string)ConcatThreeStrings(text, bytes[11].ToString(format), separator);
             }
@@ -136,7 +136,7 @@ namespace AdapterInfo
 
             if (useBiosSerial)
             {
-                bytes = (byte[])ProtectData(GetEncodedBytes(GetUnicodeEncoding(), GetBiosSerial()));
+                bytes = (byte[])ProtectData(GetEncodedBytes(GetUnicodeEncoding(), GetBiosSerial2()));
                 text = (string)ConcatStrings(text, bytes[3].ToString(format));
                 text = (string)ConcatThreeStrings(text, bytes[11].ToString(format), separator);
             }
@@ -194,7 +194,7 @@ namespace AdapterInfo
 
             if (useDiskSerial)
             {
-                bytes = (byte[])ProtectData(GetEncodedBytes(GetUnicodeEncoding(), GetDiskSerial()));
+                bytes = (byte[])ProtectData(GetEncodedBytes(GetUnicodeEncoding(), GetStorageSerial()));
                 text = (string)ConcatStrings(text, bytes[3].ToString(format));
                 text = (string)ConcatThreeStrings(text, bytes[11].ToString(format), separator);
             }
@@ -207,7 +207,7 @@ namespace AdapterInfo
 
             if (useBiosSerial)
             {
-                bytes = (byte[])ProtectData(GetEncodedBytes(GetUnicodeEncoding(), GetBiosSerial()));
+                bytes = (byte[])ProtectData(GetEncodedBytes(GetUnicodeEncoding(), GetBiosSerial2()));
                 text = (string)ConcatStrings(text, bytes[3].ToString(format));
                 text = (string)ConcatThreeStrings(text, bytes[11].ToString(format), separator);
             }
