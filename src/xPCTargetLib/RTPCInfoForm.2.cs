@@ -10,12 +10,9 @@ using CookComputing.XmlRpc;
 using System.Management;
 
 using log4net;
-using SmartCore.Controls;
-using xPC.API;
 using System.IO;
 using System.Threading.Tasks;
 using xPCFramework;
-using SmartCore.CompilerModel;
 using DevExpress.XtraGrid;
 using DevExpress.XtraEditors;
 

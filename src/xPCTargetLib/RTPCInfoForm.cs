@@ -10,8 +10,6 @@ using DevExpress.XtraTab;
 using log4net;
 using SmartCore;
 using SmartFrameWork;
-using SmartStandardAPI;
-using SmartStandardAPI.Worker;
 using System;
 using System.ComponentModel;
 using System.ComponentModel.Design;
@@ -27,7 +25,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using xPCFramework;
-using xPCTargetLib.Properties;
 
 namespace xPCTargetLib
 {

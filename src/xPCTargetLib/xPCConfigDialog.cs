@@ -7,6 +7,7 @@ using System.Linq;
 using System.Windows.Forms;
 using SmartFrameWork;
 using SmartFrameWork.Utils;
+using FileInfo = System.IO.FileInfo;
 
 namespace xPCTargetLib
 {

@@ -124,5 +124,101 @@ namespace xPCTargetLib
     
 
         #endregion
+
+        #region Engine, files and manager
+
+        /// <summary>
+        /// Extension of the model file that a target runs.
+        /// </summary>
+        public const string xPC_FILE_EXT = ".dlm";
+
+        private bool IsConnected
+        {
+            get { return Engine != null && Engine.IsConnected; }
+        }
+
+        private string Address
+        {
+            get { return IpAddress + ":" + Port; }
+        }
+
+        private void Info(string text)
+        {
+            SmartFrameWork.Console.WriteLine(text, MessageType.Information, Text);
+        }
+
+        private int Open()
+        {
+            return Engine != null && Engine.ConnectTarget() ? 1 : -1;
+        }
+
+        private int Close()
+        {
+            if (Engine == null)
+                return -1;
+            Engine.DisconnectTarget();
+            return 1;
+        }
+
+        private void ClearDlmFiles()
+        {
+            Items.RemoveAll(item => item is FileInfo && item.Name == DlmFile);
+            DlmFile = null;
+        }
+
+        private void ClearDescriptionFiles()
+        {
+            Items.RemoveAll(item => item is FileInfo && item.Name == DescriptionFile);
+            DescriptionFile = null;
+        }
+
+        /// <summary>
+        /// The project's model registry, added on first use as Validate does.
+        /// </summary>
+        private xPCManager Manager
+        {
+            get
+            {
+                SmartCore.Repository repository = (Root as SmartCore.ProjectInfo).Repository;
+                if (!repository.Managers.ContainsKey(xPCManager.TYPE))
+                    repository.Managers.Add(xPCManager.TYPE, new xPCManager());
+                return repository.Managers[xPCManager.TYPE] as xPCManager;
+            }
+        }
+
+        private int ExecuteGetHostName(ref string name)
+        {
+            name = System.Net.Dns.GetHostName();
+            return 1;
+        }
+
+        private int ExecuteInsertTarget(string descriptionFile)
+        {
+            xPCModel parsed = new xPCModelParser().Parse(descriptionFile);
+            if (parsed == null)
+                return -1;
+            Manager.AddModel(parsed.Name, parsed);
+            return 1;
+        }
+
+        private int ExecuteRemoveTarget(string name)
+        {
+            Manager.RemoveModel(name);
+            return 1;
+        }
+
+        private int ExecuteClearTargets()
+        {
+            Manager.Elements.Clear();
+            return 1;
+        }
+
+        private int ExecuteListTargets(ref string list)
+        {
+            list = string.Join(", ", Manager.Elements.Keys);
+            return 1;
+        }
+
+        #endregion
     }
 }
