@@ -590,11 +590,6 @@ namespace SmartFrameWork
     {
         private static readonly List<IService> services = new List<IService>();
 
-        public static IList<IService> Services
-        {
-            get { lock (services) return services.ToArray(); }
-        }
-
         public static void AddService(IService service)
         {
             lock (services)
