@@ -275,11 +275,26 @@ namespace DevExpress.XtraGrid
             get { return new ViewRepositoryCollection(this); }
         }
 
-        /// <summary>Reads the rows of the data source again.</summary>
+        /// <summary>
+        /// Shows the rows of the data source again; the selected rows stay selected. A changed row
+        /// count binds anew, since the columns' properties are read from the first row's type.
+        /// </summary>
         public void RefreshDataSource()
         {
-            if (DataSource != null)
-                ((CurrencyManager)BindingContext[DataSource, DataMember]).Refresh();
+            if (DataSource == null || BindingContext == null)
+                return;
+            if (((CurrencyManager)BindingContext[DataSource, DataMember]).Count == RowCount)
+            {
+                Invalidate();
+                return;
+            }
+            int[] selected = SelectedRows.Cast<DataGridViewRow>().Select(r => r.Index).ToArray();
+            object source = DataSource;
+            DataSource = null;
+            DataSource = source;
+            ClearSelection();
+            foreach (int i in selected.Where(i => i < RowCount))
+                Rows[i].Selected = true;
         }
     }
 }

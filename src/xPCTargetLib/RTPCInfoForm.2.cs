@@ -11,6 +11,7 @@ using System.Management;
 
 using log4net;
 using System.IO;
+using FileInfo = System.IO.FileInfo;
 using System.Threading.Tasks;
 using xPCFramework;
 using DevExpress.XtraGrid;
@@ -108,7 +109,7 @@ namespace xPCTargetLib
             try
             {
                 ModelLoadContext context = new ModelLoadContext();
-                context.Owner = this;
+                context.form = this;
                 context.modelPath = GetFolderPath(TargetPC) + ResourceStrings.StringTable.GetString(408) + GetDlmFile(TargetPC);
 
                 // The load only starts if the model file exists at the folder plus file path built
@@ -117,7 +118,7 @@ namespace xPCTargetLib
                 {
                     // Loading runs on a pool thread. Exceptions thrown inside context.Run end up
                     // on the task, not in the catch below.
-                    Task.Factory.StartNew(new System.Action(context.Run));
+                    Task.Factory.StartNew(new System.Action(context.LoadModel));
                 }
                 else
                 {
@@ -206,19 +207,19 @@ namespace xPCTargetLib
         {
             // && binds tighter than ||. Validate is enabled when there is no engine, or when the
             // engine is not connected, no model is loaded and nothing is running.
-            btnValidate.Enabled = !(TargetInfo != null && GetEngine(TargetInfo) != null) || !IsEngineConnected(GetEngine(TargetInfo)) && !IsModelLoaded(GetEngine(TargetInfo)) && !IsAppRunning(GetEngine(TargetInfo));
+            btnValidate.Enabled = !(TargetPC != null && GetEngine(TargetPC) != null) || !IsEngineConnected(GetEngine(TargetPC)) && !IsModelLoaded(GetEngine(TargetPC)) && !IsAppRunning(GetEngine(TargetPC));
             
             // Both browse buttons are locked while the target PC is connected, so the files cannot
             // be changed under a live connection.
-            btnBrowseDes.Enabled = !(TargetInfo != null && GetEngine(TargetInfo) != null) || !IsPcConnected(GetTarget(GetEngine(TargetInfo)));
-            btnBrowseDlm.Enabled = !(TargetInfo != null && GetEngine(TargetInfo) != null) || !IsPcConnected(GetTarget(GetEngine(TargetInfo)));
-            btnConnect.Enabled = TargetInfo != null && GetEngine(TargetInfo) != null && !IsEngineConnected(GetEngine(TargetInfo));
-            btnDisconnect.Enabled = TargetInfo != null && GetEngine(TargetInfo) != null && IsPcConnected(GetTarget(GetEngine(TargetInfo)));
+            btnBrowseDes.Enabled = !(TargetPC != null && GetEngine(TargetPC) != null) || !IsPcConnected(GetTarget(GetEngine(TargetPC)));
+            btnBrowseDlm.Enabled = !(TargetPC != null && GetEngine(TargetPC) != null) || !IsPcConnected(GetTarget(GetEngine(TargetPC)));
+            btnConnect.Enabled = TargetPC != null && GetEngine(TargetPC) != null && !IsEngineConnected(GetEngine(TargetPC));
+            btnDisconnect.Enabled = TargetPC != null && GetEngine(TargetPC) != null && IsPcConnected(GetTarget(GetEngine(TargetPC)));
             // Load is allowed while connected and not running, even if a model is already loaded.
-            btnLoad.Enabled = TargetInfo != null && GetEngine(TargetInfo) != null && IsEngineConnected(GetEngine(TargetInfo)) && !IsAppRunning(GetEngine(TargetInfo));
-            btnUnload.Enabled = TargetInfo != null && GetEngine(TargetInfo) != null && IsModelLoaded(GetEngine(TargetInfo));
-            btnStart.Enabled = TargetInfo != null && GetEngine(TargetInfo) != null && IsEngineConnected(GetEngine(TargetInfo)) && IsModelLoaded(GetEngine(TargetInfo)) && !IsAppRunning(GetEngine(TargetInfo));
-            btnStop.Enabled = TargetInfo != null && GetEngine(TargetInfo) != null && IsEngineConnected(GetEngine(TargetInfo)) && IsModelLoaded(GetEngine(TargetInfo)) && IsAppRunning(GetEngine(TargetInfo));
+            btnLoad.Enabled = TargetPC != null && GetEngine(TargetPC) != null && IsEngineConnected(GetEngine(TargetPC)) && !IsAppRunning(GetEngine(TargetPC));
+            btnUnload.Enabled = TargetPC != null && GetEngine(TargetPC) != null && IsModelLoaded(GetEngine(TargetPC));
+            btnStart.Enabled = TargetPC != null && GetEngine(TargetPC) != null && IsEngineConnected(GetEngine(TargetPC)) && IsModelLoaded(GetEngine(TargetPC)) && !IsAppRunning(GetEngine(TargetPC));
+            btnStop.Enabled = TargetPC != null && GetEngine(TargetPC) != null && IsEngineConnected(GetEngine(TargetPC)) && IsModelLoaded(GetEngine(TargetPC)) && IsAppRunning(GetEngine(TargetPC));
         }
 
         private void gridControl1_DragEnter(object sender, DragEventArgs e)

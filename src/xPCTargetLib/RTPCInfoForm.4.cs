@@ -5,6 +5,7 @@ using SmartFrameWork.Utils;
 using System;
 using System.ComponentModel;
 using System.Threading.Tasks;
+using Action = System.Action;
 
 namespace xPCTargetLib
 {
@@ -15,7 +16,7 @@ namespace xPCTargetLib
 			// TargetPC must hold an xPCTargetInfo whose Engine and Target are set. A null anywhere
 			// in that chain throws NullReferenceException inside the helpers, before the display
 			// is updated.
-			UpdateTargetDisplay(GetTarget(GetEngine(this.TargetPC)));
+			RebootTargetPC(GetTarget(GetEngine(this.TargetPC)));
 		}
 
 		/// <summary>
@@ -363,7 +364,7 @@ namespace xPCTargetLib
 
 		internal static void DisposeObject(object disposable) => ((IDisposable)disposable).Dispose();
 
-		internal static void DisposeForm(object form, bool disposing) => ((XtraForm)form).Dispose(disposing);
+		internal static void DisposeForm(object form, bool disposing) => ((RTPCInfoForm)form).Dispose(disposing);
 
 		/// <summary>
 		/// Each BeginInit must be followed by an EndInit on the same component, or the component

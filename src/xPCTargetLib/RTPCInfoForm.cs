@@ -25,6 +25,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using xPCFramework;
+using Action = System.Action;
 
 namespace xPCTargetLib
 {
@@ -109,6 +110,9 @@ namespace xPCTargetLib
         private SpinEdit textEdit2;
         private LabelControl labelControl1;
         private XtraTabPage xtraTabPage4;
+        private SimpleButton btnPing;
+        private SimpleButton btnReboot;
+        private SimpleButton simpleButton1;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public RTPCInfoForm()
@@ -135,12 +139,12 @@ namespace xPCTargetLib
         {
             try
             {
-                var path = string.Format("{0}\\DatabaseFile\\", Application.StartupPath);
+                var path = string.Format("{0}\\DatabaseFile\\", System.Windows.Forms.Application.StartupPath);
                 // Creating the folder here lets Parser.Save in FormClosing write to infoPath even
                 // on the first run.
                 if (!Directory.Exists(path))
                     Directory.CreateDirectory(path);
-                infoPath = path + RTPCApplication.RTPCDBPATH;
+                infoPath = path + rtpcApplication.RTPCDBPATH;
                 // A device already registered under rtpcApplication.NAME takes precedence over the
                 // file. The file is read only when none is registered, and a new xPCTargetInfo is
                 // used when the file is missing or yields null.
@@ -166,8 +170,8 @@ namespace xPCTargetLib
                         Directory.CreateDirectory(folder);
 
                     txtName.Text = TargetPC.Name;
-                    txtIP.Text = TargetPC.Ipaddress;
-                    txtPort.Text = TargetPC.ModelName;
+                    txtIP.Text = TargetPC.IpAddress;
+                    txtPort.Text = TargetPC.Port;
                     // DlmFile and DescriptionFile are stored as bare file names (see
                     // btnValidate_Click), so the full path is rebuilt from the folder here.
                     txtDlm.Text = folder + "\\" + TargetPC.DlmFile;
@@ -219,9 +223,9 @@ namespace xPCTargetLib
             {
                 // This uses the stored TargetPC address, not the current txtIP text.
                 if (PingTarget(GetTarget(GetEngine(TargetPC))))
-                    ShowInfoDialog("Connection Success : " + TargetPC.Ipaddress);
+                    ShowInfoDialog("Connection Success : " + TargetPC.IpAddress);
                 else
-                    ShowErrorMessage("Connection Failure : " + TargetPC.Ipaddress);
+                    ShowErrorMessage("Connection Failure : " + TargetPC.IpAddress);
             }
             catch (Exception x) { ShowErrorDialog("btnPing_Click", x); }
         }
@@ -256,8 +260,8 @@ namespace xPCTargetLib
             ClearElements(TargetPC);
             TargetPC.Name = txtName.Text;
             SetFolderName(TargetPC, txtName.Text);
-            TargetPC.Ipaddress = txtIP.Text;
-            TargetPC.ModelName = txtPort.Text;
+            TargetPC.IpAddress = txtIP.Text;
+            TargetPC.Port = txtPort.Text;
             // These briefly hold the full paths from the text boxes, because SetFullPath below
             // needs them. They are then replaced with bare file names.
             TargetPC.DlmFile = txtDlm.Text;
@@ -266,16 +270,16 @@ namespace xPCTargetLib
             try
             {
                 var s = new SmartFrameWork.FileInfo();
-                SetFullPath(s, TargetPC.DlmFile);
-                SetElementText(s, s.FileName);
+                SetFileFullName(s, TargetPC.DlmFile);
+                SetElementText(s, s.Name);
                 AddElement(TargetPC, s);
-                TargetPC.DlmFile = s.FileName;
+                TargetPC.DlmFile = s.Name;
 
                 var des = new SmartFrameWork.FileInfo();
-                SetFullPath(des, TargetPC.DescriptionFile);
-                SetElementText(des, des.FileName);
+                SetFileFullName(des, TargetPC.DescriptionFile);
+                SetElementText(des, des.Name);
                 AddElement(TargetPC, des);
-                TargetPC.DescriptionFile = des.FileName;
+                TargetPC.DescriptionFile = des.Name;
 
                 // The tree is built and the signals loaded only when GetFilePath gives the same
                 // result for both files.
@@ -323,7 +327,7 @@ namespace xPCTargetLib
         {
             try
             {
-                var d = this.Window.Find(SmartCore.DataElementView.NAME) as SmartCore.DataElementView;
+                var d = this.Window.GetView(SmartCore.DataElementView.NAME) as SmartCore.DataElementView;
                 // If the DataElementView is not open in the window, nothing is built and no
                 // message is shown.
                 bool bl2 = d != null && xpc != null;
@@ -337,7 +341,7 @@ namespace xPCTargetLib
                         // The builder travels with the root node in Tag, so it is available to
                         // whatever handles the node after SetDataElements.
                         model.Tag = treeBuilder;
-                        d.SetDataElements(model);
+                        d.AddTree(model);
                     }
                     else
                         ShowErrorMessage("Model View is not created. Open the model view first.");

@@ -9,6 +9,8 @@ namespace xPCTargetLib
     public class rtpcApplication
     {
         public static string NAME;
+        // File name of the saved target settings in the form's DatabaseFile folder.
+        public const string RTPCDBPATH = "RTPCInfo.xml";
         private static Dictionary<string, xPCTargetInfo> RTPCDevices;
 
         static rtpcApplication()
