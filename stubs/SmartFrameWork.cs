@@ -644,7 +644,9 @@ namespace SmartFrameWork.Utils
 
         public static void ShowError(string message, Exception exception)
         {
-            System.Console.Error.WriteLine("Error: " + message + (exception == null ? "" : " - " + exception.Message));
+            if (exception != null)
+                message += " - " + exception.Message + (exception.InnerException == null ? "" : " (" + exception.GetBaseException().Message + ")");
+            System.Console.Error.WriteLine("Error: " + message);
         }
 
         public static void ShowInformation(string message)
