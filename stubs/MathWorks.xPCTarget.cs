@@ -80,11 +80,6 @@ namespace MathWorks.xPCTarget.FrameWork
             }
         }
 
-        internal xPCApplication Current
-        {
-            get { return application; }
-        }
-
         public void Connect()
         {
             if (string.IsNullOrEmpty(TcpIpTargetAddress))
@@ -254,13 +249,12 @@ namespace MathWorks.xPCTarget.FrameWork
         }
 
         /// <summary>
-        /// Signals, parameters and scopes exist only in the loaded application of a connected
-        /// target; a handle kept from an application since unloaded fails here.
+        /// Signals, parameters and scopes exist only in a loaded application of a connected target.
         /// </summary>
         internal void Check()
         {
             target.CheckConnected();
-            if (target.Current != this || Name == xPCTargetPC.UnloadedName)
+            if (Name == xPCTargetPC.UnloadedName)
             {
                 throw new xPCException("No application loaded");
             }

@@ -97,7 +97,8 @@ namespace SmartCore
         }
 
         /// <summary>
-        /// The element stored under this id in any manager's model, or null.
+        /// The element stored under this id, or given it as Identifier, in any manager's model, or
+        /// null.
         /// </summary>
         public object GetElementByID(string id)
         {
@@ -108,6 +109,9 @@ namespace SmartCore
                     IDataElement element;
                     if (id != null && model.TryGetValue(id, out element))
                         return element;
+                    foreach (IDataElement item in model.Values)
+                        if (id != null && item.Identifier == id)
+                            return item;
                 }
             }
             return null;
@@ -146,12 +150,36 @@ namespace SmartCore
         {
             Name = NAME;
             tree.Dock = DockStyle.Fill;
+            tree.ItemDrag += (sender, e) =>
+            {
+                IDataElement element = ((TreeNode)e.Item).Tag as IDataElement;
+                if (element != null)
+                    tree.DoDragDrop(new DataElementIdentifier { Identifier = element.Identifier }, DragDropEffects.Copy);
+            };
             Controls.Add(tree);
         }
 
+        /// <summary>
+        /// Shows the tree; when its root carries the tree builder, each data element below gets the
+        /// builder's id, which a drag from here carries.
+        /// </summary>
         public void AddTree(TreeNode node)
         {
+            ITreeBuilder builder = node.Tag as ITreeBuilder;
+            if (builder != null)
+                SetIds(builder, node);
             tree.Nodes.Add(node);
+        }
+
+        private static void SetIds(ITreeBuilder builder, TreeNode node)
+        {
+            foreach (TreeNode child in node.Nodes)
+            {
+                IDataElement element = child.Tag as IDataElement;
+                if (element != null)
+                    element.Identifier = builder.GetID(child, element);
+                SetIds(builder, child);
+            }
         }
     }
 

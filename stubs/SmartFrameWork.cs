@@ -98,7 +98,6 @@ namespace SmartFrameWork
         /// its name; null when neither is known.
         /// </summary>
         [Browsable(false)]
-        [XmlIgnore]
         public virtual string Path
         {
             get
@@ -147,12 +146,22 @@ namespace SmartFrameWork
         }
 
         /// <summary>
-        /// Adds the element as a child; false when it is null or already a child here.
+        /// Adds the element as a child; false when it is null or already a child here. A file is
+        /// copied into this container's directory, where the project keeps its files.
         /// </summary>
         public bool Add(Element element)
         {
             if (element == null || items.Contains(element))
                 return false;
+            FileInfo file = element as FileInfo;
+            if (file != null && file.FullName != null && Path != null)
+            {
+                string copy = System.IO.Path.Combine(Path, file.Name);
+                Directory.CreateDirectory(Path);
+                if (copy != file.FullName)
+                    File.Copy(file.FullName, copy, true);
+                file.FullName = copy;
+            }
             items.Add(element);
             element.Parent = this;
             return true;
@@ -297,6 +306,7 @@ namespace SmartFrameWork
         {
             IsMdiContainer = true;
             Workspace = new Workspace();
+            Controls.Add(new SmartCore.DataElementView());
         }
 
         public Workspace Workspace { get; set; }

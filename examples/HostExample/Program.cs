@@ -63,7 +63,7 @@ namespace HostExample
 				connector.Connect(context);
 				return "connected";
 			});
-			Call("TargetController", () => new TargetController().Connect(project.Text));
+			Call("TargetController", () => new TargetController().Connect((context.Selection as xPCTargetInfo)?.Text));
 
 			RTPCInfoForm form = new RTPCInfoForm();
 			form.Window = window;

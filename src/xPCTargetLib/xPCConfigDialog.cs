@@ -89,20 +89,41 @@ namespace xPCTargetLib
         }
 
         /// <summary>
-        /// The dialog edits a copy of the target, so Cancel leaves the target as it was.
+        /// The dialog edits a copy of the target, with the full names of its files, so Cancel
+        /// leaves the target as it was.
         /// </summary>
         public void CopyData(xPCTargetInfo info)
         {
             Configuration = new xPCTargetInfo();
             CopyValues(info, Configuration);
+            foreach (SmartFrameWork.FileInfo file in info.Items.OfType<SmartFrameWork.FileInfo>())
+            {
+                if (file.Name == info.DlmFile)
+                    Configuration.DlmFile = file.FullName;
+                if (file.Name == info.DescriptionFile)
+                    Configuration.DescriptionFile = file.FullName;
+            }
         }
 
         /// <summary>
-        /// Writes the values accepted with OK back to the target.
+        /// Writes the values accepted with OK back to the target; its files are replaced and it
+        /// keeps their bare names, as the import does.
         /// </summary>
         public void PasteData(xPCTargetInfo info)
         {
+            info.ExecuteClear();
             CopyValues(Configuration, info);
+            info.DlmFile = AddFile(info, info.DlmFile);
+            info.DescriptionFile = AddFile(info, info.DescriptionFile);
+        }
+
+        private static string AddFile(xPCTargetInfo info, string fullName)
+        {
+            SmartFrameWork.FileInfo file = new SmartFrameWork.FileInfo();
+            file.FullName = fullName;
+            file.Text = file.Name;
+            info.Add(file);
+            return file.Name;
         }
 
         private static void CopyValues(xPCTargetInfo from, xPCTargetInfo to)

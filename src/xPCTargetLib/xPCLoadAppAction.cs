@@ -54,9 +54,9 @@ namespace xPCTargetLib
             try
             {
                 xPCTargetInfo target = context.Selection as xPCTargetInfo;
-                // The model is expected in the target's Folder subdirectory. For example, Path
-                // "C:\T" and DlmFile "m.dlm" give "C:\T\Folder\m.dlm".
-                string appPath = target.Path + @"\Folder\" + target.DlmFile;
+                // The model is expected in the target's folder, where the import put it. For
+                // example, Path "C:\T" and DlmFile "m.dlm" give "C:\T\m.dlm".
+                string appPath = target.Path + @"\" + target.DlmFile;
                 if (target == null || target.Engine == null || !File.Exists(appPath))
                 {
                     DialogUtils.ShowError("The file is not exist");

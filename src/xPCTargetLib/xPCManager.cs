@@ -26,7 +26,7 @@ namespace xPCTargetLib
         {
             // Returns silently when a model with this name is already registered, so nothing is
             // replaced.
-            if (Elements.ContainsKey(model.Name)) return;
+            if (Elements.ContainsKey(name)) return;
 
             var models = new Dictionary<string, IDataElement>();
 
