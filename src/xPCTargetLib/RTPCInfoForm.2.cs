@@ -116,7 +116,7 @@ namespace xPCTargetLib
                 // above.
                 if (TargetPC != null && GetEngine(TargetPC) != null && File.Exists(context.modelPath))
                 {
-                    // Loading runs on a pool thread. Exceptions thrown inside context.Run end up
+                    // Loading runs on a pool thread. Exceptions thrown inside context.LoadModel end up
                     // on the task, not in the catch below.
                     Task.Factory.StartNew(new System.Action(context.LoadModel));
                 }

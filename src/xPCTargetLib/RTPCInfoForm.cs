@@ -262,7 +262,7 @@ namespace xPCTargetLib
             SetFolderName(TargetPC, txtName.Text);
             TargetPC.IpAddress = txtIP.Text;
             TargetPC.Port = txtPort.Text;
-            // These briefly hold the full paths from the text boxes, because SetFullPath below
+            // These briefly hold the full paths from the text boxes, because SetFileFullName below
             // needs them. They are then replaced with bare file names.
             TargetPC.DlmFile = txtDlm.Text;
             TargetPC.DescriptionFile = txtDescription.Text;
@@ -339,7 +339,7 @@ namespace xPCTargetLib
                     if (model != null)
                     {
                         // The builder travels with the root node in Tag, so it is available to
-                        // whatever handles the node after SetDataElements.
+                        // whatever handles the node after AddTree.
                         model.Tag = treeBuilder;
                         d.AddTree(model);
                     }

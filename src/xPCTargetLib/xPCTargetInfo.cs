@@ -156,6 +156,7 @@ namespace xPCTargetLib
         {
             if (Engine == null)
                 return -1;
+            Engine.Stop();
             Engine.DisconnectTarget();
             return 1;
         }
