@@ -34,7 +34,22 @@ namespace HostExample
 				return target.Text;
 			});
 			Call("xPCProjectNaturePlugin", () => new xPCProjectNaturePlugin().Natures.Count);
-			Call("xPCImportAction", () => Perform(new xPCImportAction(), context));
+			Call("xPCImportAction", () =>
+			{
+				xPCImportAction import = new xPCImportAction();
+				xPCTargetFolderInfo folder = new xPCTargetFolderInfo();
+				project.Add(folder);
+				object target = context.Selection;
+				context.Selection = folder;
+				try
+				{
+					return Perform(import, context);
+				}
+				finally
+				{
+					context.Selection = target;
+				}
+			});
 			Call("xPCLoadAppAction", () => Perform(new xPCLoadAppAction(), context));
 			Call("xPCUnloadAppAction", () => Perform(new xPCUnloadAppAction(), context));
 			Call("xPCPingAction", () => Perform(new xPCPingAction(), context));
