@@ -161,25 +161,41 @@ namespace SmartCore
 
         /// <summary>
         /// Shows the tree; when its root carries the tree builder, each data element below gets the
-        /// builder's id, which a drag from here carries.
+        /// builder's id, which a drag from here carries. When the root carries a project element
+        /// instead (as the opener's target), each data element gets the key it is stored under in
+        /// that project's repository, which GetElementByID resolves.
         /// </summary>
         public void AddTree(TreeNode node)
         {
             ITreeBuilder builder = node.Tag as ITreeBuilder;
+            Element owner = node.Tag as Element;
+            ProjectInfo project = owner == null ? null : owner.Root as ProjectInfo;
             if (builder != null)
-                SetIds(builder, node);
+                SetIds(node, builder.GetID);
+            else if (project != null)
+                SetIds(node, (child, element) => KeyOf(project.Repository, element));
             tree.Nodes.Add(node);
         }
 
-        private static void SetIds(ITreeBuilder builder, TreeNode node)
+        private static void SetIds(TreeNode node, Func<TreeNode, IDataElement, string> getId)
         {
             foreach (TreeNode child in node.Nodes)
             {
                 IDataElement element = child.Tag as IDataElement;
                 if (element != null)
-                    element.Identifier = builder.GetID(child, element);
-                SetIds(builder, child);
+                    element.Identifier = getId(child, element);
+                SetIds(child, getId);
             }
+        }
+
+        private static string KeyOf(Repository repository, IDataElement element)
+        {
+            foreach (DataElementManager manager in repository.Managers.Values)
+                foreach (Dictionary<string, IDataElement> model in manager.Elements.Values)
+                    foreach (KeyValuePair<string, IDataElement> entry in model)
+                        if (entry.Value == element)
+                            return entry.Key;
+            return null;
         }
     }
 
