@@ -41,14 +41,9 @@ namespace HostExample
 				project.Add(folder);
 				object target = context.Selection;
 				context.Selection = folder;
-				try
-				{
-					return Perform(import, context);
-				}
-				finally
-				{
-					context.Selection = target;
-				}
+				object result = Perform(import, context);
+				context.Selection = target;
+				return result;
 			});
 			Call("xPCLoadAppAction", () => Perform(new xPCLoadAppAction(), context));
 			Call("xPCUnloadAppAction", () => Perform(new xPCUnloadAppAction(), context));
