@@ -241,7 +241,9 @@ namespace AdapterInfo
 
 		internal enum ReaderOptions
 		{
-			None = 0
+			None = 0,
+			TolerateErrors = 1,
+			KeepEmptyFields = 2
 		}
 
 		// Ordered entries, found by name or by index.
@@ -320,6 +322,8 @@ namespace AdapterInfo
 			public CsvRecordReader(TextReader reader, HardwareProbe.ReaderOptions options)
 			{
 				this.reader = reader;
+				this.tolerateErrors = (options & HardwareProbe.ReaderOptions.TolerateErrors) != 0;
+				this.keepEmptyFields = (options & HardwareProbe.ReaderOptions.KeepEmptyFields) != 0;
 			}
 
 			public string Name => ((StringBuilder)this.fieldBuilder).ToString();
