@@ -75,6 +75,19 @@ namespace Tests
 			Assert.Equal("; top\n\n[a]\nk1 = v1\n; note\nk2 = \"  q ; r  \" ; c\n[b]\ny = 2\n", saved);
 		}
 
+		// A key before any header; a backslash at the end of the stream or before a comment
+		// character; a comment character inside quotes.
+		[Theory]
+		[InlineData(0, "k = 1\n[a]\nx = 2\n", "", "1")]
+		[InlineData(1, "[a]\nk = b\\", "a", "b\\")]
+		[InlineData(3, "[a]\nk = b\\; c\n", "a", "b\\")]
+		[InlineData(2, "[a]\nk = \"b;c\" ; d\n", "a", "b;c")]
+		public void ValuesAreReadWhole(int options, string text, string section, string value)
+		{
+			HardwareProbe.DataProvider provider = new HardwareProbe.DataProvider(new StringReader(text), (HardwareProbe.ReaderOptions)options);
+			Assert.Equal(value, ((HardwareProbe.CsvSchema)provider.Root[section]).GetValue("k"));
+		}
+
 		[Theory]
 		[InlineData("[a\nk = v\n")]
 		[InlineData("[a]\nk = \"open\n")]

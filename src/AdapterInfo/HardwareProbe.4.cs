@@ -318,8 +318,14 @@ namespace AdapterInfo
                             aMQk1UjRvxqT5t9ahRH(root, section);
                             break;
                         case FieldState.Key:
-                            // A key line before any section header reaches here with section still
-                            // null.
+                            // A key line before any section header opens a section with an empty
+                            // name, which is written back as [].
+                            if (section == null)
+                            {
+                                sectionFound = true;
+                                section = new CsvSchema(string.Empty);
+                                aMQk1UjRvxqT5t9ahRH(root, section);
+                            }
                             Fx78RyjTHeuVft22qTS(section, GbtpgajFxJx4wUGJ5A8(reader), keERUyjD9QA7RSoyUVV(reader), pfkipljoQtsG2J8ndy2(reader));
                             break;
                         case FieldState.Empty:

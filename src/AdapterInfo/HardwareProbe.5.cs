@@ -48,7 +48,7 @@ namespace AdapterInfo
 					// Line continuation: a backslash followed only by blanks and then LF joins the
 					// next line. CRs in between are dropped and the LF is consumed. If anything
 					// else follows, the backslash and the blanks read after it are copied into the
-					// value as ordinary text.
+					// value as ordinary text, and the character after them is read as usual.
 					if (this.tolerateErrors && ch == 92)
 					{
 						StringBuilder pending = new StringBuilder();
@@ -70,10 +70,11 @@ namespace AdapterInfo
 							continue;
 						}
 						HardwareProbe.CsvRecordReader.AppendString(this.rowBuffer, pending.ToString());
+						continue;
 					}
-					// Without keepEmptyFields, delimiters are not checked here and stay inside the
-					// value. Only the end of the line ends it.
-					if ((this.keepEmptyFields && this.IsDelimiterChar(ch)) || this.IsEndOfLine(ch))
+					// Without keepEmptyFields, or inside quotes, delimiters are not checked here and
+					// stay inside the value. Only the end of the line ends it.
+					if ((this.keepEmptyFields && !quoted && this.IsDelimiterChar(ch)) || this.IsEndOfLine(ch))
 					{
 						break;
 					}
