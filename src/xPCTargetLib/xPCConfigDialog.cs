@@ -59,6 +59,9 @@ namespace xPCTargetLib
                 return;
             }
 
+            // A dialog shown without a Configuration gives a new target as its output.
+            if (Configuration == null)
+                Configuration = new xPCTargetInfo();
             // Text and Name always receive the same value, so the displayed text and the name stay
             // equal.
             Configuration.Text = txtName.Text;
@@ -153,7 +156,7 @@ namespace xPCTargetLib
         /// <param name="e">The event arguments.</param>
         private void CANProtocolConfig_Load(object sender, EventArgs e)
         {
-            // Without a Configuration every box stays empty, and OK then fails on the file checks.
+            // Without a Configuration every box stays empty, and OK makes a new one.
             if (Configuration != null)
             {
                 txtName.Text = Configuration.Text;

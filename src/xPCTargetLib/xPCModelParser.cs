@@ -247,9 +247,9 @@ namespace xPCTargetLib
         {
             string temp = dim.Trim();
             string[] splitStr = temp.Split(new char[] { ',' });
-            // For "(3, 4)", the second piece " 4)" is trimmed to "4)", and its first character
-            // gives 4.
-            int retLength = int.Parse(splitStr[1].Trim().Substring(0, 1));
+            // For "(3, 12)", the second piece " 12)" is trimmed to "12)", and without its closing
+            // bracket gives 12.
+            int retLength = int.Parse(splitStr[1].Trim().TrimEnd(')'));
 
             return retLength;
         }
@@ -263,7 +263,7 @@ namespace xPCTargetLib
             string temp = dim.Trim();
             string[] splitStr = temp.Split(new char[] { ',' });
             int r = int.Parse(splitStr[0].Substring(1));
-            int c = int.Parse(splitStr[1].Trim().Substring(0, 1));
+            int c = int.Parse(splitStr[1].Trim().TrimEnd(')'));
             double[,] dimVal = new double[r, c];
 
             return dimVal;

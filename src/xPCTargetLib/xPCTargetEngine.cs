@@ -273,9 +273,11 @@ namespace xPCTargetLib
             {
                 target.Application.Stop();   // 停止当前主机系统模型的运行
                 // Cleared on stop so the lookups and reads that test for null return their
-                // defaults until the next start.
+                // defaults until the next start, which may be of another application.
                 xPCSignals = null;
                 xPCParameters = null;
+                xPCSignalsDic.Clear();
+                xPCParametersDic.Clear();
             }
             catch (MathWorks.xPCTarget.FrameWork.xPCException e)  // 追加异常处理
             {
