@@ -112,8 +112,9 @@ namespace xPCTargetLib
                     SpyParser.Save(spyPath, spyFile);
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Logger.Error(ex);
             }
         }
 

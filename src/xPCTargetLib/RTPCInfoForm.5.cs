@@ -536,7 +536,7 @@ namespace xPCTargetLib
                 }
                 // The console text is the model path followed by a string-table entry. The second
                 // string-table entry goes as the last argument of Console.WriteLine.
-                WriteMessage(ConcatStrings(modelPath, ResourceStrings.StringTable.iAGT7PZUW(414)), MessageType.Error, ResourceStrings.StringTable.iAGT7PZUW(450));
+                WriteMessage(ConcatStrings(modelPath, ResourceStrings.StringTable.iAGT7PZUW(414)), MessageType.Information, ResourceStrings.StringTable.iAGT7PZUW(450));
             }
 
             /// <summary>

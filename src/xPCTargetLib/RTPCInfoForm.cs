@@ -199,8 +199,9 @@ namespace xPCTargetLib
                 Parser.Save(infoPath, TargetPC);
                 SaveSpy();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Logger.Error(ex);
             }
         }
 
@@ -310,11 +311,13 @@ namespace xPCTargetLib
                 bool isvalidIP = IPAddress.TryParse(ipstr, out IPAddress s);
                 if (!isvalidIP)
                     return IPStatus.Unknown;
-                Ping pingSender = new Ping();
-                // Send is synchronous and blocks the UI thread until a reply arrives or the
-                // timeout expires.
-                PingReply reply = pingSender.Send(ipstr);
-                return reply.Status;
+                using (Ping pingSender = new Ping())
+                {
+                    // Send is synchronous and blocks the UI thread until a reply arrives or the
+                    // timeout expires.
+                    PingReply reply = pingSender.Send(ipstr);
+                    return reply.Status;
+                }
             }
             catch (Exception)
             {

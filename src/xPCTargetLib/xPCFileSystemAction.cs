@@ -50,6 +50,7 @@ namespace xPCTargetLib
 
                 // Shown modally, so the action returns only after the browser closes.
                 dialog.ShowDialog();
+                dialog.Dispose();
             }
             catch (Exception exp)
             {

@@ -173,7 +173,8 @@ namespace xPCTargetLib
           MathWorks.xPCTarget.FrameWork.xPCSignal signal = 
             (MathWorks.xPCTarget.FrameWork.xPCSignal)info.Engine.GetXPCSignal(element as xPCSignal);
 
-          if (signal != null)
+          // Without a selected scope the signal has nowhere to go, so it is not listed either.
+          if (signal != null && Current != null)
           {
             listSignals.Items.Add(new Signal(signal));
 
@@ -194,10 +195,12 @@ namespace xPCTargetLib
     {
       SmartFrameWork.SelectionManager.Selection = e.Node.Tag;
 
-      // Both buttons are turned off first, so selecting a folder node leaves Start and Stop
-      // disabled.
+      // Both buttons are turned off and the scope and its list let go first, so selecting a
+      // folder node leaves Start and Stop disabled and no scope selected.
       barStart.Enabled = false;
       barStop.Enabled = false;
+      Current = null;
+      listSignals.Items.Clear();
 
       if (e.Node.Tag is xPCTargetScope)
       {
@@ -397,8 +400,12 @@ namespace xPCTargetLib
         foreach (TreeNode node in treeScopes.Nodes) 
           node.Nodes.Clear();
 
-        // The list is cleared because the tree nodes and their scope objects are replaced below.
+        // The list, the selected scope and its buttons are cleared because the tree nodes and
+        // their scope objects are replaced below.
         listSignals.Items.Clear();
+        Current = null;
+        barStart.Enabled = false;
+        barStop.Enabled = false;
 
         info.Engine.Target.Application.Scopes.RefreshAll();
 
