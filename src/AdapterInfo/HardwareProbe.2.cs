@@ -18,35 +18,35 @@ namespace AdapterInfo
             try
             {
                 ArrayList deviceIds = new ArrayList();
-                ManagementObjectSearcher searcher = new ManagementObjectSearcher(ResourceStrings.StringTable.iAGT7PZUW(10958));
+                ManagementObjectSearcher searcher = new ManagementObjectSearcher(ResourceStrings.StringTable.GetString(10958));
                 // The first pass skips devices that lack either of the two checked properties,
                 // that match either excluded value, or that carry the extra excluded value. The
                 // first device with a usable serial wins outright.
                 foreach (ManagementObject device in searcher.Get())
                 {
-                    if (device[ResourceStrings.StringTable.iAGT7PZUW(11020)] == null)
+                    if (device[ResourceStrings.StringTable.GetString(11020)] == null)
                     {
                         continue;
                     }
-                    if (device[ResourceStrings.StringTable.iAGT7PZUW(10906)] == null)
+                    if (device[ResourceStrings.StringTable.GetString(10906)] == null)
                     {
                         continue;
                     }
-                    if (device[ResourceStrings.StringTable.iAGT7PZUW(10906)].ToString() == ResourceStrings.StringTable.iAGT7PZUW(10936))
+                    if (device[ResourceStrings.StringTable.GetString(10906)].ToString() == ResourceStrings.StringTable.GetString(10936))
                     {
                         continue;
                     }
-                    if (device[ResourceStrings.StringTable.iAGT7PZUW(10906)].ToString() == ResourceStrings.StringTable.iAGT7PZUW(10946))
+                    if (device[ResourceStrings.StringTable.GetString(10906)].ToString() == ResourceStrings.StringTable.GetString(10946))
                     {
                         continue;
                     }
-                    if (device[ResourceStrings.StringTable.iAGT7PZUW(10862)] != null
-                        && device[ResourceStrings.StringTable.iAGT7PZUW(10862)].ToString() == ResourceStrings.StringTable.iAGT7PZUW(11040))
+                    if (device[ResourceStrings.StringTable.GetString(10862)] != null
+                        && device[ResourceStrings.StringTable.GetString(10862)].ToString() == ResourceStrings.StringTable.GetString(11040))
                     {
                         continue;
                     }
 
-                    object serial = device[ResourceStrings.StringTable.iAGT7PZUW(11074)];
+                    object serial = device[ResourceStrings.StringTable.GetString(11074)];
                     // A serial counts as usable only if it is non-null, not blank after trimming,
                     // and its untrimmed first character is not the control character 31. The
                     // trimmed form is what gets cached.
@@ -58,10 +58,10 @@ namespace AdapterInfo
 
                     // Devices without a usable serial of their own keep their identifier, in
                     // enumeration order, for the second pass.
-                    deviceIds.Add(device[ResourceStrings.StringTable.iAGT7PZUW(11020)].ToString());
+                    deviceIds.Add(device[ResourceStrings.StringTable.GetString(11020)].ToString());
                 }
 
-                searcher = new ManagementObjectSearcher(ResourceStrings.StringTable.iAGT7PZUW(11102));
+                searcher = new ManagementObjectSearcher(ResourceStrings.StringTable.GetString(11102));
                 // This one collection is enumerated again for every remembered identifier rather
                 // than queried once per identifier.
                 ManagementObjectCollection configurations = searcher.Get();
@@ -69,16 +69,16 @@ namespace AdapterInfo
                 {
                     foreach (ManagementObject configuration in configurations)
                     {
-                        if (configuration[ResourceStrings.StringTable.iAGT7PZUW(11172)] == null)
+                        if (configuration[ResourceStrings.StringTable.GetString(11172)] == null)
                         {
                             continue;
                         }
-                        if (configuration[ResourceStrings.StringTable.iAGT7PZUW(11172)].ToString() != deviceId)
+                        if (configuration[ResourceStrings.StringTable.GetString(11172)].ToString() != deviceId)
                         {
                             continue;
                         }
 
-                        object serial = configuration[ResourceStrings.StringTable.iAGT7PZUW(11074)];
+                        object serial = configuration[ResourceStrings.StringTable.GetString(11074)];
                         // A missing serial on a matching entry only skips that entry, so another
                         // entry with the same identifier can still supply one.
                         if (serial == null)
@@ -94,7 +94,7 @@ namespace AdapterInfo
 
                         // Unlike the first pass, this value also has one substring removed after
                         // trimming.
-                        cachedStorageSerial = serial.ToString().Trim().Replace(ResourceStrings.StringTable.iAGT7PZUW(10188), "");
+                        cachedStorageSerial = serial.ToString().Trim().Replace(ResourceStrings.StringTable.GetString(10188), "");
                         return (string)cachedStorageSerial;
                     }
                 }
@@ -119,7 +119,7 @@ namespace AdapterInfo
                 }
                 catch
                 {
-                    cachedSystemUuid = ResourceStrings.StringTable.iAGT7PZUW(11182);
+                    cachedSystemUuid = ResourceStrings.StringTable.GetString(11182);
                 }
             }
             return (string)cachedSystemUuid;
@@ -140,42 +140,42 @@ namespace AdapterInfo
                 ArrayList deviceIds = new ArrayList();
                 // The filters match GetStorageSerial's first pass without its extra exclusion.
                 // Here every surviving device goes to the second pass, whatever serial it has.
-                foreach (ManagementObject adapter in new ManagementObjectSearcher(ResourceStrings.StringTable.iAGT7PZUW(10958)).Get())
+                foreach (ManagementObject adapter in new ManagementObjectSearcher(ResourceStrings.StringTable.GetString(10958)).Get())
                 {
-                    if (adapter[ResourceStrings.StringTable.iAGT7PZUW(11020)] == null)
+                    if (adapter[ResourceStrings.StringTable.GetString(11020)] == null)
                     {
                         continue;
                     }
-                    if (adapter[ResourceStrings.StringTable.iAGT7PZUW(10906)] == null)
+                    if (adapter[ResourceStrings.StringTable.GetString(10906)] == null)
                     {
                         continue;
                     }
-                    if (adapter[ResourceStrings.StringTable.iAGT7PZUW(10906)].ToString() == ResourceStrings.StringTable.iAGT7PZUW(10936))
+                    if (adapter[ResourceStrings.StringTable.GetString(10906)].ToString() == ResourceStrings.StringTable.GetString(10936))
                     {
                         continue;
                     }
-                    if (adapter[ResourceStrings.StringTable.iAGT7PZUW(10906)].ToString() == ResourceStrings.StringTable.iAGT7PZUW(10946))
+                    if (adapter[ResourceStrings.StringTable.GetString(10906)].ToString() == ResourceStrings.StringTable.GetString(10946))
                     {
                         continue;
                     }
-                    deviceIds.Add(adapter[ResourceStrings.StringTable.iAGT7PZUW(11020)].ToString());
+                    deviceIds.Add(adapter[ResourceStrings.StringTable.GetString(11020)].ToString());
                 }
 
-                ManagementObjectCollection configurations = new ManagementObjectSearcher(ResourceStrings.StringTable.iAGT7PZUW(11102)).Get();
+                ManagementObjectCollection configurations = new ManagementObjectSearcher(ResourceStrings.StringTable.GetString(11102)).Get();
                 foreach (string deviceId in deviceIds)
                 {
                     foreach (ManagementObject configuration in configurations)
                     {
-                        if (configuration[ResourceStrings.StringTable.iAGT7PZUW(11172)] == null)
+                        if (configuration[ResourceStrings.StringTable.GetString(11172)] == null)
                         {
                             continue;
                         }
-                        if (configuration[ResourceStrings.StringTable.iAGT7PZUW(11172)].ToString() != deviceId)
+                        if (configuration[ResourceStrings.StringTable.GetString(11172)].ToString() != deviceId)
                         {
                             continue;
                         }
 
-                        object address = configuration[ResourceStrings.StringTable.iAGT7PZUW(11074)];
+                        object address = configuration[ResourceStrings.StringTable.GetString(11074)];
                         if (address == null)
                         {
                             continue;
@@ -208,7 +208,7 @@ namespace AdapterInfo
                 try
                 {
                     string serial = string.Empty;
-                    ManagementClass managementClass = new ManagementClass(ResourceStrings.StringTable.iAGT7PZUW(10674));
+                    ManagementClass managementClass = new ManagementClass(ResourceStrings.StringTable.GetString(10674));
                     // Instances are read in order until one yields a non-empty value. Later
                     // instances are ignored once one is found.
                     foreach (ManagementObject instance in managementClass.GetInstances())
@@ -219,7 +219,7 @@ namespace AdapterInfo
                             {
                                 // A missing property or null value throws here. The inner catch
                                 // swallows it so the next instance is still tried.
-                                serial = instance.Properties[ResourceStrings.StringTable.iAGT7PZUW(10730)].Value.ToString();
+                                serial = instance.Properties[ResourceStrings.StringTable.GetString(10730)].Value.ToString();
                                 if (serial.Length != 0)
                                 {
                                     break;
@@ -256,14 +256,14 @@ namespace AdapterInfo
                     {
                         // This uses the same first-non-empty-instance scheme as GetBiosSerial2.
                         // Per-instance errors are swallowed.
-                        ManagementClass managementClass = new ManagementClass(ResourceStrings.StringTable.iAGT7PZUW(11216));
+                        ManagementClass managementClass = new ManagementClass(ResourceStrings.StringTable.GetString(11216));
                         foreach (ManagementObject instance in managementClass.GetInstances())
                         {
                             if (serial == string.Empty)
                             {
                                 try
                                 {
-                                    string value = instance.Properties[ResourceStrings.StringTable.iAGT7PZUW(11074)].Value.ToString();
+                                    string value = instance.Properties[ResourceStrings.StringTable.GetString(11074)].Value.ToString();
                                     serial = value;
                                     if (serial.Length != 0)
                                     {

@@ -165,7 +165,7 @@ namespace AdapterInfo
                 // other than 1 means no inverse exists and the call throws.
                 if (r[0] != 1u)
                 {
-                    throw new ArithmeticException(ResourceStrings.StringTable.Get(12110));
+                    throw new ArithmeticException(ResourceStrings.StringTable.GetString(12110));
                 }
                 return ring.Combine(p[0], p[1] * q[0]);
             }
@@ -287,7 +287,7 @@ namespace AdapterInfo
                         // address field never reach the string.
                         for (int n = 0; n < (long)(ulong)node.AddressLength; n++)
                         {
-                            text = text + node.Address[n].ToString(ResourceStrings.StringTable.Get(10762));
+                            text = text + node.Address[n].ToString(ResourceStrings.StringTable.GetString(10762));
                         }
                     }
                     // Freed only on the normal path; an exception thrown before this line skips

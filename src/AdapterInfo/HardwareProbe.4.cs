@@ -26,7 +26,7 @@ namespace AdapterInfo
                     // Appends each byte formatted with the table-supplied format string; with no
                     // separator, every byte must produce a fixed width for the result to be read
                     // back unambiguously.
-                    result = (string)ConcatStrings(result, hash[i].ToString(ResourceStrings.StringTable.iAGT7PZUW(10762)));
+                    result = (string)ConcatStrings(result, hash[i].ToString(ResourceStrings.StringTable.GetString(10762)));
                 }
                 return result;
             }
@@ -87,8 +87,8 @@ namespace AdapterInfo
                 Halt();
                 NFFOdgjidJA7CQn4cOw(this);
                 entries = new Hashtable();
-                Regex splitter = new Regex(ResourceStrings.StringTable.iAGT7PZUW(12406), RegexOptions.Compiled);
-                Regex cleaner = new Regex(ResourceStrings.StringTable.iAGT7PZUW(12438), RegexOptions.Compiled);
+                Regex splitter = new Regex(ResourceStrings.StringTable.GetString(12406), RegexOptions.Compiled);
+                Regex cleaner = new Regex(ResourceStrings.StringTable.GetString(12438), RegexOptions.Compiled);
                 string key = null;
 
                 foreach (string line in lines)
@@ -109,7 +109,7 @@ namespace AdapterInfo
                                 // Hashtable.Add from throwing on a duplicate.
                                 if (!HasKey(entries, key))
                                 {
-                                    parts[0] = (string)ReplacePattern(cleaner, parts[0], ResourceStrings.StringTable.iAGT7PZUW(12476));
+                                    parts[0] = (string)ReplacePattern(cleaner, parts[0], ResourceStrings.StringTable.GetString(12476));
                                     AddEntry(entries, key, parts[0]);
                                 }
                                 // The pending key is cleared even when its value was skipped as a
@@ -125,21 +125,21 @@ namespace AdapterInfo
                             // the lookup.
                             if (key != null && !HasKey(entries, key))
                             {
-                                AddEntry(entries, key, ResourceStrings.StringTable.iAGT7PZUW(12484));
+                                AddEntry(entries, key, ResourceStrings.StringTable.GetString(12484));
                             }
                             key = parts[1];
                             break;
                         case 3:
                             if (key != null && !HasKey(entries, key))
                             {
-                                AddEntry(entries, key, ResourceStrings.StringTable.iAGT7PZUW(12484));
+                                AddEntry(entries, key, ResourceStrings.StringTable.GetString(12484));
                             }
                             key = parts[1];
                             // Key and value on one line are stored at once and nothing is left
                             // pending afterwards.
                             if (!HasKey(entries, key))
                             {
-                                parts[2] = (string)ReplacePattern(cleaner, parts[2], ResourceStrings.StringTable.iAGT7PZUW(12476));
+                                parts[2] = (string)ReplacePattern(cleaner, parts[2], ResourceStrings.StringTable.GetString(12476));
                                 AddEntry(entries, key, parts[2]);
                             }
                             key = null;
@@ -151,7 +151,7 @@ namespace AdapterInfo
                 // gets the default value here.
                 if (key != null && !HasKey(entries, key))
                 {
-                    AddEntry(entries, key, ResourceStrings.StringTable.iAGT7PZUW(12484));
+                    AddEntry(entries, key, ResourceStrings.StringTable.GetString(12484));
                 }
             }
 

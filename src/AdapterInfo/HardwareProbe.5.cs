@@ -43,7 +43,7 @@ namespace AdapterInfo
 					// while inside quotes throws.
 					if (quoted && this.IsEndOfLine(ch))
 					{
-						throw new HardwareProbe.CsvParseException(this, ResourceStrings.StringTable.iAGT7PZUW(12804));
+						throw new HardwareProbe.CsvParseException(this, ResourceStrings.StringTable.GetString(12804));
 					}
 					// Line continuation: a backslash followed only by blanks and then LF joins the
 					// next line. CRs in between are dropped and the LF is consumed. If anything
@@ -110,7 +110,7 @@ namespace AdapterInfo
 					// A bracketed value with no closing bracket before LF or end of stream throws.
 					if (this.IsEndOfLine(ch))
 					{
-						throw new HardwareProbe.CsvParseException(this, ResourceStrings.StringTable.iAGT7PZUW(12860));
+						throw new HardwareProbe.CsvParseException(this, ResourceStrings.StringTable.GetString(12860));
 					}
 					HardwareProbe.CsvRecordReader.AppendChar(this.fieldBuilder, (char)this.ReadChar());
 				}

@@ -24,7 +24,7 @@ namespace AdapterInfo
                 // If the host name is empty, the BIOS serial has no separator in front of it.
                 if (GetStringLength(text) > 0)
                 {
-                    text = (string)ConcatStrings(text, ResourceStrings.StringTable.iAGT7PZUW(10756));
+                    text = (string)ConcatStrings(text, ResourceStrings.StringTable.GetString(10756));
                 }
                 text = (string)ConcatStrings(text, GetStorageSerial());
             }
@@ -32,7 +32,7 @@ namespace AdapterInfo
             {
                 if (GetStringLength(text) > 0)
                 {
-                    text = (string)ConcatStrings(text, ResourceStrings.StringTable.iAGT7PZUW(10756));
+                    text = (string)ConcatStrings(text, ResourceStrings.StringTable.GetString(10756));
                 }
                 text = (string)ConcatStrings(text, GetBiosSerial2());
             }
@@ -40,7 +40,7 @@ namespace AdapterInfo
             {
                 if (GetStringLength(text) > 0)
                 {
-                    text = (string)ConcatStrings(text, ResourceStrings.StringTable.iAGT7PZUW(10756));
+                    text = (string)ConcatStrings(text, ResourceStrings.StringTable.GetString(10756));
                 }
                 text = (string)ConcatStrings(text, GetProcessorName());
             }
@@ -62,7 +62,7 @@ namespace AdapterInfo
             {
                 if (GetStringLength(text) > 0)
                 {
-                    text = (string)ConcatStrings(text, ResourceStrings.StringTable.iAGT7PZUW(10756));
+                    text = (string)ConcatStrings(text, ResourceStrings.StringTable.GetString(10756));
                 }
                 text = (string)ConcatStrings(text, GetStorageSerial());
             }
@@ -70,7 +70,7 @@ namespace AdapterInfo
             {
                 if (GetStringLength(text) > 0)
                 {
-                    text = (string)ConcatStrings(text, ResourceStrings.StringTable.iAGT7PZUW(10756));
+                    text = (string)ConcatStrings(text, ResourceStrings.StringTable.GetString(10756));
                 }
                 text = (string)ConcatStrings(text, GetBiosSerial2());
             }
@@ -78,7 +78,7 @@ namespace AdapterInfo
             {
                 if (GetStringLength(text) > 0)
                 {
-                    text = (string)ConcatStrings(text, ResourceStrings.StringTable.iAGT7PZUW(10756));
+                    text = (string)ConcatStrings(text, ResourceStrings.StringTable.GetString(10756));
                 }
                 text = (string)ConcatStrings(text, AdapterMac.GetMacAddress());
             }
@@ -97,8 +97,8 @@ namespace AdapterInfo
             // Called before any ProtectData call in this method. Keep this order if the steps are
             // rearranged.
             SetMachineKeyStore(true);
-            string format = ResourceStrings.StringTable.iAGT7PZUW(10762);
-            string separator = ResourceStrings.StringTable.iAGT7PZUW(10756);
+            string format = ResourceStrings.StringTable.GetString(10762);
+            string separator = ResourceStrings.StringTable.GetString(10756);
 
             if (useHostName)
             {
@@ -115,7 +115,7 @@ namespace AdapterInfo
             {
                 // The text starts from table entry 10770 instead of staying empty. This means the
                 // fallback steps below never encode an empty string.
-                text = ResourceStrings.StringTable.iAGT7PZUW(10770);
+                text = ResourceStrings.StringTable.GetString(10770);
             }
 
             if (useDiskSerial)
@@ -178,8 +178,8 @@ namespace AdapterInfo
             string text = "";
             byte[] bytes;
             SetMachineKeyStore(true);
-            string format = ResourceStrings.StringTable.iAGT7PZUW(10762);
-            string separator = ResourceStrings.StringTable.iAGT7PZUW(10756);
+            string format = ResourceStrings.StringTable.GetString(10762);
+            string separator = ResourceStrings.StringTable.GetString(10756);
 
             if (useHostName)
             {
@@ -189,7 +189,7 @@ namespace AdapterInfo
             }
             else
             {
-                text = ResourceStrings.StringTable.iAGT7PZUW(10770);
+                text = ResourceStrings.StringTable.GetString(10770);
             }
 
             if (useDiskSerial)

@@ -183,7 +183,7 @@ namespace ProgressApp
 			this.label2.Anchor = (AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right);
 			this.label2.BackColor = Color.Transparent;
 			this.label2.Location = new Point(8, 32);
-			this.label2.Name = ResourceStrings.StringTable.iAGT7PZUW(23498);
+			this.label2.Name = ResourceStrings.StringTable.GetString(23498);
 			this.label2.Size = new Size(268, 88);
 			this.label2.TabIndex = 2;
 			this.label2.Text = "Label";
@@ -199,7 +199,7 @@ namespace ProgressApp
 			this.button1.Anchor = (AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Right);
 			this.button1.BackColor = SystemColors.Control;
 			this.button1.Location = new Point(200, 127);
-			this.button1.Name = ResourceStrings.StringTable.iAGT7PZUW(23786);
+			this.button1.Name = ResourceStrings.StringTable.GetString(23786);
 			this.button1.Size = new Size(75, 20);
 			this.button1.TabIndex = 0;
 			this.button1.Text = "Close";

@@ -531,12 +531,12 @@ namespace xPCTargetLib
                 // The console message below is reached only when IsLoaded is true.
                 if (notLoaded)
                 {
-                    ShowErrorDialog(ResourceStrings.StringTable.iAGT7PZUW(10150));
+                    ShowErrorDialog(ResourceStrings.StringTable.GetString(10150));
                     return;
                 }
                 // The console text is the model path followed by a string-table entry. The second
                 // string-table entry goes as the last argument of Console.WriteLine.
-                WriteMessage(ConcatStrings(modelPath, ResourceStrings.StringTable.iAGT7PZUW(414)), MessageType.Information, ResourceStrings.StringTable.iAGT7PZUW(450));
+                WriteMessage(ConcatStrings(modelPath, ResourceStrings.StringTable.GetString(414)), MessageType.Information, ResourceStrings.StringTable.GetString(450));
             }
 
             /// <summary>
