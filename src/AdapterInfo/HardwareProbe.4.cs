@@ -85,7 +85,6 @@ namespace AdapterInfo
             public KeyValueMap(string[] lines)
             {
                 Halt();
-                NFFOdgjidJA7CQn4cOw(this);
                 entries = new Hashtable();
                 Regex splitter = new Regex(ResourceStrings.StringTable.GetString(12406), RegexOptions.Compiled);
                 Regex cleaner = new Regex(ResourceStrings.StringTable.GetString(12438), RegexOptions.Compiled);
@@ -189,50 +188,43 @@ namespace AdapterInfo
 
         internal sealed partial class DataProvider
         {
-            private object root;
+            private EntryVisitor root;
 
-            private object items;
+            private ArrayList items;
 
             [MethodImpl(MethodImplOptions.NoInlining)]
             public DataProvider(TextReader reader)
                 : this(reader, ReaderOptions.None)
             {
-                ERCbPdjVvsKiBVd4V66();
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
             public DataProvider(TextReader reader, ReaderOptions options)
             {
-                ERCbPdjVvsKiBVd4V66();
                 root = new EntryVisitor();
                 items = new ArrayList();
-                gvq3BIj28T2krsH2TBc(this);
-                ParseToken(MX29Y08uRM(reader, options));
+                ParseToken(new CsvRecordReader(reader, options));
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
             public DataProvider(CsvRecordReader reader)
             {
-                ERCbPdjVvsKiBVd4V66();
                 root = new EntryVisitor();
                 items = new ArrayList();
-                gvq3BIj28T2krsH2TBc(this);
                 ParseToken(reader);
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
             public DataProvider()
             {
-                ERCbPdjVvsKiBVd4V66();
                 root = new EntryVisitor();
                 items = new ArrayList();
-                gvq3BIj28T2krsH2TBc(this);
             }
 
             public EntryVisitor Root
             {
                 [MethodImpl(MethodImplOptions.NoInlining)]
-                get { return (EntryVisitor)root; }
+                get { return root; }
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -242,39 +234,39 @@ namespace AdapterInfo
 
                 // Leading comments gathered before the first section are written first, so they
                 // stay at the top of the output.
-                IEnumerator enumerator = (IEnumerator)ffMjJ4jycQa48HtQwsr(items);
+                IEnumerator enumerator = items.GetEnumerator();
                 try
                 {
-                    while (CGXb7yjCT5p1WHuuAmp(enumerator))
+                    while (enumerator.MoveNext())
                     {
-                        string comment = (string)PkTrT7j8VCLPEBYFf3u(enumerator);
-                        mLkmr1jtWQrNcM4oeFI(writer, comment);
+                        string comment = (string)enumerator.Current;
+                        writer.WriteComment(comment);
                     }
                 }
                 finally
                 {
-                    IDisposable disposable = (object)enumerator as IDisposable;
+                    IDisposable disposable = enumerator as IDisposable;
                     if (disposable != null)
-                        IiBdJ3j34R0Hd24HTum(disposable);
+                        disposable.Dispose();
                 }
 
-                for (int sectionIndex = 0; sectionIndex < tSWfUtjPkAJwARh92cH(root); sectionIndex++)
+                for (int sectionIndex = 0; sectionIndex < root.Count; sectionIndex++)
                 {
-                    CsvSchema section = (CsvSchema)A1W7Maj0wyPjqA4pr7O(root, sectionIndex);
-                    eNuXxhjm2AK6aR99Dpn(writer, CxKjTIjETO9G5vILU7s(section), JA0ylZjkkmxDGMsR9hO(section));
+                    CsvSchema section = (CsvSchema)root[sectionIndex];
+                    writer.WriteSection(section.Name, section.GetDefaultValue());
 
-                    for (int entryIndex = 0; entryIndex < lqGgNmjcMAIls3yjbkA(section); entryIndex++)
+                    for (int entryIndex = 0; entryIndex < section.ColumnCount(); entryIndex++)
                     {
-                        ColumnEntry entry = (ColumnEntry)OkXfmWjBcc9cOa2vOlS(section, entryIndex);
+                        ColumnEntry entry = section.GetColumnAt(entryIndex);
                         // Only key lines and comment or blank lines are written back; an entry in
                         // any other state is silently left out.
-                        switch (paa3QHjjUMTpF1fYPZP(entry))
+                        switch (entry.State)
                         {
                             case FieldState.Key:
-                                dwMmOyj72rQrM4g6MYQ(writer, UhoSqbjb5AhAkOSJp4W(entry), KIaeDxj5mMyZIvCTE4i(entry), KH8KW1jXrYgIS0pOqcu(entry));
+                                writer.WriteKey(entry.Name, entry.Value, entry.Comment);
                                 break;
                             case FieldState.Empty:
-                                mLkmr1jtWQrNcM4oeFI(writer, KH8KW1jXrYgIS0pOqcu(entry));
+                                writer.WriteComment(entry.Comment);
                                 break;
                         }
                     }
@@ -282,7 +274,7 @@ namespace AdapterInfo
 
                 // The writer is finished once, after every section, so nothing is flushed part-way
                 // through.
-                EfjAy9jUKPAUjfQxHY9(writer);
+                writer.Flush();
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -292,7 +284,7 @@ namespace AdapterInfo
                 // WriteTo returns; an exception while writing leaves it open.
                 StreamWriter writer = new StreamWriter(filePath);
                 WriteTo(writer);
-                kG02I9jpqyO4KkKcxkF(writer);
+                writer.Close();
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -301,21 +293,21 @@ namespace AdapterInfo
                 bool sectionFound = false;
                 CsvSchema section = null;
 
-                HbYnLwjvA02BRKBmJV1(reader, false);
-                while (hgtP1HjZQvwbyQtME8r(reader))
+                reader.skipWhitespace = false;
+                while (reader.Read())
                 {
-                    switch (kJmcXAjqC25g8XPKrEP(reader))
+                    switch (reader.State)
                     {
                         case FieldState.Section:
                             sectionFound = true;
                             // A section name that appears again replaces the earlier section of
                             // that name, so only the last occurrence and its keys survive.
-                            if (iHm50SjSGRHsV63eq49(root, GbtpgajFxJx4wUGJ5A8(reader)) != null)
+                            if (root[reader.Name] != null)
                             {
-                                yZRHk1j9qbE06SXHUtr(root, GbtpgajFxJx4wUGJ5A8(reader));
+                                root.Remove(reader.Name);
                             }
-                            section = new CsvSchema((string)GbtpgajFxJx4wUGJ5A8(reader), (string)pfkipljoQtsG2J8ndy2(reader));
-                            aMQk1UjRvxqT5t9ahRH(root, section);
+                            section = new CsvSchema(reader.Name, reader.Comment);
+                            root.Add(section.Name, section);
                             break;
                         case FieldState.Key:
                             // A key line before any section header opens a section with an empty
@@ -324,9 +316,9 @@ namespace AdapterInfo
                             {
                                 sectionFound = true;
                                 section = new CsvSchema(string.Empty);
-                                aMQk1UjRvxqT5t9ahRH(root, section);
+                                root.Add(section.Name, section);
                             }
-                            Fx78RyjTHeuVft22qTS(section, GbtpgajFxJx4wUGJ5A8(reader), keERUyjD9QA7RSoyUVV(reader), pfkipljoQtsG2J8ndy2(reader));
+                            section.SetColumn(reader.Name, reader.Value, reader.Comment);
                             break;
                         case FieldState.Empty:
                             // Comment or blank lines before the first header belong to the file as
@@ -334,16 +326,16 @@ namespace AdapterInfo
                             // keeps their position when written back.
                             if (sectionFound)
                             {
-                                nWCk5FjsqLYF4nj7aNg(section, pfkipljoQtsG2J8ndy2(reader));
+                                section.AddComment(reader.Comment);
                             }
                             else
                             {
-                                n18bk5jQLaqDLjP0vXq(items, pfkipljoQtsG2J8ndy2(reader));
+                                items.Add(reader.Comment);
                             }
                             break;
                     }
                 }
-                PJFRXOjGbNsqK50ETIq(reader);
+                reader.Close();
             }
         }
     }

@@ -351,7 +351,7 @@ namespace AdapterInfo
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			public int ColumnCount()
 			{
-				return cRZhQMbqvUSbFowwtTm(this.columns);
+				return this.columns.Count;
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -362,28 +362,28 @@ namespace AdapterInfo
 				{
 					return null;
 				}
-				HardwareProbe.ColumnEntry entry = (HardwareProbe.ColumnEntry)QcomSmboM8FaN5AvRVe(this.columns, name);
-				return (string)Psdq3QbQdxSQ72iv2PK(entry);
+				HardwareProbe.ColumnEntry entry = (HardwareProbe.ColumnEntry)this.columns[name];
+				return entry.Value;
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			public HardwareProbe.ColumnEntry GetColumnAt(int index)
 			{
-				return (HardwareProbe.ColumnEntry)ffGwaObsre4isrSWY6l(this.columns, index);
+				return (HardwareProbe.ColumnEntry)this.columns[index];
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			public string[] GetColumnNames()
 			{
 				ArrayList arrayList = new ArrayList();
-				for (int index = 0; index < cRZhQMbqvUSbFowwtTm(this.columns); index++)
+				for (int index = 0; index < this.columns.Count; index++)
 				{
-					HardwareProbe.ColumnEntry entry = (HardwareProbe.ColumnEntry)ffGwaObsre4isrSWY6l(this.columns, index);
+					HardwareProbe.ColumnEntry entry = (HardwareProbe.ColumnEntry)this.columns[index];
 					// Only entries in the Value state are listed. Others stay in the collection
 					// but are left out of the result, in stored order.
-					if (ERhUeNbFT5KLIafo3Y0(entry) == HardwareProbe.FieldState.Value)
+					if (entry.State == HardwareProbe.FieldState.Value)
 					{
-						arrayList.Add(ouH1ambSYt162MFLFi6(entry));
+						arrayList.Add(entry.Name);
 					}
 				}
 				string[] array = new string[arrayList.Count];
@@ -394,7 +394,7 @@ namespace AdapterInfo
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			public bool HasColumn(string name)
 			{
-				return QcomSmboM8FaN5AvRVe(this.columns, name) != null;
+				return this.columns[name] != null;
 			}
 
 			/// <summary>
@@ -408,13 +408,13 @@ namespace AdapterInfo
 				if (!this.HasColumn(name))
 				{
 					entry = new HardwareProbe.ColumnEntry(name, value, HardwareProbe.FieldState.Value, ns);
-					TBXaIqbGHB5iM0Bs6AN(this.columns, name, entry);
+					this.columns.Add(name, entry);
 				}
 				else
 				{
-					entry = (HardwareProbe.ColumnEntry)QcomSmboM8FaN5AvRVe(this.columns, name);
-					Vev5eIbTe5U8JcBx2F5(entry, value);
-					fRuvKabZEoUAKF3rETb(entry, ns);
+					entry = (HardwareProbe.ColumnEntry)this.columns[name];
+					entry.Value = value;
+					entry.Comment = ns;
 				}
 			}
 
@@ -429,17 +429,17 @@ namespace AdapterInfo
 				if (!this.HasColumn(name))
 				{
 					entry = new HardwareProbe.ColumnEntry(name, value, HardwareProbe.FieldState.Value, null);
-					TBXaIqbGHB5iM0Bs6AN(this.columns, name, entry);
+					this.columns.Add(name, entry);
 				}
 				else
 				{
-					entry = (HardwareProbe.ColumnEntry)QcomSmboM8FaN5AvRVe(this.columns, name);
-					Vev5eIbTe5U8JcBx2F5(entry, value);
-					fRuvKabZEoUAKF3rETb(entry, this.defaultValue);
+					entry = (HardwareProbe.ColumnEntry)this.columns[name];
+					entry.Value = value;
+					entry.Comment = (string)this.defaultValue;
 				}
 			}
 
-			private object columns = new HardwareProbe.CollectionOperations();
+			private HardwareProbe.CollectionOperations columns = new HardwareProbe.CollectionOperations();
 
 			private object schemaName = "";
 

@@ -72,18 +72,6 @@ namespace AdapterInfo
 		// MD5: a 16-byte digest, the same for the same bytes on every run and machine.
 		private static object ProtectData(object data) => MD5.Create().ComputeHash((byte[])data);
 
-		private static void NFFOdgjidJA7CQn4cOw(object o)
-		{
-		}
-
-		private static void ERCbPdjVvsKiBVd4V66()
-		{
-		}
-
-		private static void gvq3BIj28T2krsH2TBc(object o)
-		{
-		}
-
 		internal static class Startup
 		{
 			internal static class Bootstrap
@@ -398,94 +386,7 @@ namespace AdapterInfo
 
 		internal sealed partial class CsvSchema
 		{
-			public void AddComment(string comment) => TBXaIqbGHB5iM0Bs6AN(this.columns, new object(), new HardwareProbe.ColumnEntry(null, null, HardwareProbe.FieldState.Empty, comment));
-
-			private static int cRZhQMbqvUSbFowwtTm(object o) => ((CollectionOperations)o).Count;
-
-			private static object QcomSmboM8FaN5AvRVe(object o, object name) => ((CollectionOperations)o)[name];
-
-			private static object ffGwaObsre4isrSWY6l(object o, int index) => ((CollectionOperations)o)[index];
-
-			private static void TBXaIqbGHB5iM0Bs6AN(object o, object name, object entry) => ((CollectionOperations)o).Add(name, entry);
-
-			private static object Psdq3QbQdxSQ72iv2PK(object entry) => ((ColumnEntry)entry).Value;
-
-			private static FieldState ERhUeNbFT5KLIafo3Y0(object entry) => ((ColumnEntry)entry).State;
-
-			private static object ouH1ambSYt162MFLFi6(object entry) => ((ColumnEntry)entry).Name;
-
-			private static void Vev5eIbTe5U8JcBx2F5(object entry, object value) => ((ColumnEntry)entry).Value = (string)value;
-
-			private static void fRuvKabZEoUAKF3rETb(object entry, object comment) => ((ColumnEntry)entry).Comment = (string)comment;
-		}
-
-		internal sealed partial class DataProvider
-		{
-			private static CsvRecordReader MX29Y08uRM(TextReader reader, ReaderOptions options) => new CsvRecordReader(reader, options);
-
-			private static object ffMjJ4jycQa48HtQwsr(object o) => ((ArrayList)o).GetEnumerator();
-
-			private static bool CGXb7yjCT5p1WHuuAmp(object o) => ((IEnumerator)o).MoveNext();
-
-			private static object PkTrT7j8VCLPEBYFf3u(object o) => ((IEnumerator)o).Current;
-
-			private static void IiBdJ3j34R0Hd24HTum(object o) => ((IDisposable)o).Dispose();
-
-			private static void mLkmr1jtWQrNcM4oeFI(object writer, object comment) => ((Writer)writer).WriteComment((string)comment);
-
-			private static int tSWfUtjPkAJwARh92cH(object o) => ((EntryVisitor)o).Count;
-
-			private static object A1W7Maj0wyPjqA4pr7O(object o, int index) => ((EntryVisitor)o)[index];
-
-			private static object iHm50SjSGRHsV63eq49(object o, object name) => ((EntryVisitor)o)[name];
-
-			private static void yZRHk1j9qbE06SXHUtr(object o, object name) => ((EntryVisitor)o).Remove(name);
-
-			private static void aMQk1UjRvxqT5t9ahRH(object o, object section) => ((EntryVisitor)o).Add(((CsvSchema)section).Name, section);
-
-			private static void eNuXxhjm2AK6aR99Dpn(object writer, object name, object comment) => ((Writer)writer).WriteSection((string)name, (string)comment);
-
-			private static object CxKjTIjETO9G5vILU7s(object section) => ((CsvSchema)section).Name;
-
-			private static object JA0ylZjkkmxDGMsR9hO(object section) => ((CsvSchema)section).GetDefaultValue();
-
-			private static int lqGgNmjcMAIls3yjbkA(object section) => ((CsvSchema)section).ColumnCount();
-
-			private static object OkXfmWjBcc9cOa2vOlS(object section, int index) => ((CsvSchema)section).GetColumnAt(index);
-
-			private static void Fx78RyjTHeuVft22qTS(object section, object name, object value, object comment) => ((CsvSchema)section).SetColumn((string)name, (string)value, (string)comment);
-
-			private static void nWCk5FjsqLYF4nj7aNg(object section, object comment) => ((CsvSchema)section).AddComment((string)comment);
-
-			private static FieldState paa3QHjjUMTpF1fYPZP(object entry) => ((ColumnEntry)entry).State;
-
-			private static object UhoSqbjb5AhAkOSJp4W(object entry) => ((ColumnEntry)entry).Name;
-
-			private static object KIaeDxj5mMyZIvCTE4i(object entry) => ((ColumnEntry)entry).Value;
-
-			private static object KH8KW1jXrYgIS0pOqcu(object entry) => ((ColumnEntry)entry).Comment;
-
-			private static void dwMmOyj72rQrM4g6MYQ(object writer, object name, object value, object comment) => ((Writer)writer).WriteKey((string)name, (string)value, (string)comment);
-
-			private static void EfjAy9jUKPAUjfQxHY9(object writer) => ((Writer)writer).Flush();
-
-			private static void kG02I9jpqyO4KkKcxkF(object writer) => ((TextWriter)writer).Close();
-
-			private static void HbYnLwjvA02BRKBmJV1(object reader, bool value) => ((CsvRecordReader)reader).skipWhitespace = value;
-
-			private static bool hgtP1HjZQvwbyQtME8r(object reader) => ((CsvRecordReader)reader).Read();
-
-			private static FieldState kJmcXAjqC25g8XPKrEP(object reader) => ((CsvRecordReader)reader).State;
-
-			private static object GbtpgajFxJx4wUGJ5A8(object reader) => ((CsvRecordReader)reader).Name;
-
-			private static object keERUyjD9QA7RSoyUVV(object reader) => ((CsvRecordReader)reader).Value;
-
-			private static object pfkipljoQtsG2J8ndy2(object reader) => ((CsvRecordReader)reader).Comment;
-
-			private static void n18bk5jQLaqDLjP0vXq(object items, object comment) => ((ArrayList)items).Add(comment);
-
-			private static void PJFRXOjGbNsqK50ETIq(object reader) => ((CsvRecordReader)reader).Close();
+			public void AddComment(string comment) => this.columns.Add(new object(), new HardwareProbe.ColumnEntry(null, null, HardwareProbe.FieldState.Empty, comment));
 		}
 	}
 }
