@@ -33,7 +33,7 @@ namespace Tests
 		[InlineData(typeof(HardwareProbe), "GetStorageSerial")]
 		[InlineData(typeof(HardwareProbe), "GetSystemUuid")]
 		[InlineData(typeof(HardwareProbe), "GetAdapterMacAddress")]
-		[InlineData(typeof(HardwareProbe), "GetBiosSerial2")]
+		[InlineData(typeof(HardwareProbe), "GetBiosSerial")]
 		[InlineData(typeof(HardwareProbe), "GetBaseboardSerial")]
 		[InlineData(typeof(HardwareProbe.AdapterMac), "GetMacAddress")]
 		public void LookupsGiveEmptyTextWithoutWmiOrIphlpapi(Type type, string name)
@@ -54,8 +54,8 @@ namespace Tests
 			Assert.Equal(5u, Ops.ModularInverseUInt((BigNumber)3, 7u));
 			Assert.Equal(0u, Ops.ModularInverseUInt((BigNumber)4, 8u));
 			// 2 * (m + 1) / 2 = m + 1; 3 divides m, so 3 has no inverse.
-			Assert.Equal(new uint[] { 1u, 0x7FFFFFFFu }, Limbs(Ops.ModPow((BigNumber)2, m)));
-			Assert.Throws<ArithmeticException>(() => Ops.ModPow((BigNumber)3, m));
+			Assert.Equal(new uint[] { 1u, 0x7FFFFFFFu }, Limbs(Ops.ModularInverse((BigNumber)2, m)));
+			Assert.Throws<ArithmeticException>(() => Ops.ModularInverse((BigNumber)3, m));
 		}
 
 		[Fact]

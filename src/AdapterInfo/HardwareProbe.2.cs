@@ -7,13 +7,13 @@ namespace AdapterInfo
     {
         private static string GetStorageSerial()
         {
-            if (flagThree)
+            if (storageSerialLoaded)
             {
                 return (string)cachedStorageSerial;
             }
             // The flag is set before the query runs, so a failed or empty lookup is never retried.
             // Later calls return whatever the cache holds at that point.
-            flagThree = true;
+            storageSerialLoaded = true;
 
             try
             {
@@ -110,9 +110,9 @@ namespace AdapterInfo
 
         private static string GetSystemUuid()
         {
-            if (!flagFour)
+            if (!systemUuidLoaded)
             {
-                flagFour = true;
+                systemUuidLoaded = true;
                 try
                 {
                     cachedSystemUuid = GetSystemInfo();
@@ -187,8 +187,8 @@ namespace AdapterInfo
                             break;
                         }
 
-                        // Only the trimmed value is cached. No characters are removed, unlike line
-                        // 83.
+                        // Only the trimmed value is cached. No characters are removed, unlike
+                        // GetStorageSerial.
                         cachedAdapterMac = address.ToString().Trim();
                         return (string)cachedAdapterMac;
                     }
@@ -201,7 +201,7 @@ namespace AdapterInfo
             return "";
         }
 
-        private static string GetBiosSerial2()
+        private static string GetBiosSerial()
         {
             if (!biosSerialLoaded)
             {
@@ -254,7 +254,7 @@ namespace AdapterInfo
                 {
                     if (serial == string.Empty)
                     {
-                        // This uses the same first-non-empty-instance scheme as GetBiosSerial2.
+                        // This uses the same first-non-empty-instance scheme as GetBiosSerial.
                         // Per-instance errors are swallowed.
                         ManagementClass managementClass = new ManagementClass(ResourceStrings.StringTable.GetString(11216));
                         foreach (ManagementObject instance in managementClass.GetInstances())

@@ -121,7 +121,7 @@ namespace AdapterInfo
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            public static BigNumber ModPow(object value, object modulus)
+            public static BigNumber ModularInverse(object value, object modulus)
             {
                 BigNumber mod = (BigNumber)modulus;
                 // A one-limb modulus goes through the 32-bit routine, which returns 0 when there

@@ -37,7 +37,7 @@ namespace AdapterInfo
                 byte[] bytes = (byte[])GetBytesFromText(encoding, text);
                 // The encoded bytes are handed to the hash routine, so the returned array is the
                 // digest of the text and not the raw encoded bytes.
-                return (byte[])CopyBytes(bytes);
+                return (byte[])ComputeChecksum(bytes);
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -53,7 +53,7 @@ namespace AdapterInfo
             internal static uint BytesToUInt(object bytes, int startIndex) => BitConverter.ToUInt32((byte[])bytes, startIndex);
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            internal static void WriteValue(uint polynomial)
+            internal static void InitializeTable(uint polynomial)
             {
                 InitializeWithPolynomial(polynomial);
             }
@@ -74,7 +74,7 @@ namespace AdapterInfo
             internal static object GetBytesFromText(object encoding, object text) => ((Encoding)encoding).GetBytes((string)text);
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            internal static object CopyBytes(object bytes) => ComputeHash3(bytes);
+            internal static object ComputeChecksum(object bytes) => ComputeCrc32(bytes);
         }
 
         internal sealed partial class KeyValueMap
@@ -203,7 +203,7 @@ namespace AdapterInfo
             {
                 root = new EntryVisitor();
                 items = new ArrayList();
-                ParseToken(new CsvRecordReader(reader, options));
+                Parse(new CsvRecordReader(reader, options));
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -211,7 +211,7 @@ namespace AdapterInfo
             {
                 root = new EntryVisitor();
                 items = new ArrayList();
-                ParseToken(reader);
+                Parse(reader);
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -288,7 +288,7 @@ namespace AdapterInfo
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            private void ParseToken(CsvRecordReader reader)
+            private void Parse(CsvRecordReader reader)
             {
                 bool sectionFound = false;
                 CsvSchema section = null;

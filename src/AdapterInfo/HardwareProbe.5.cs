@@ -86,7 +86,7 @@ namespace AdapterInfo
 				{
 					return;
 				}
-				KmU9uGj7Cj((StringBuilder)this.rowBuffer);
+				TrimBuilderEnd((StringBuilder)this.rowBuffer);
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -114,7 +114,7 @@ namespace AdapterInfo
 					}
 					HardwareProbe.CsvRecordReader.AppendChar(this.fieldBuilder, (char)this.ReadChar());
 				}
-				KmU9uGj7Cj((StringBuilder)this.fieldBuilder);
+				TrimBuilderEnd((StringBuilder)this.fieldBuilder);
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -133,7 +133,7 @@ namespace AdapterInfo
 						}
 						else
 						{
-							this.EUJ9aukmyR();
+							this.ReadComment();
 						}
 						return;
 					}
@@ -186,9 +186,9 @@ namespace AdapterInfo
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			private bool IsNewlineChar(int ch)
+			private bool IsSeparatorChar(int ch)
 			{
-				return this.ContainsChar((char[])this.i1aW7WAjle, ch);
+				return this.ContainsChar((char[])this.separatorChars, ch);
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]

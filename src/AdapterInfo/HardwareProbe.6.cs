@@ -16,9 +16,9 @@ namespace AdapterInfo
 {
 	internal sealed partial class HardwareProbe
 	{
-		private static bool flagThree;
+		private static bool storageSerialLoaded;
 		private static object cachedStorageSerial = "";
-		private static bool flagFour;
+		private static bool systemUuidLoaded;
 		private static object cachedSystemUuid = "";
 		private static bool adapterMacLoaded;
 		private static object cachedAdapterMac = "";
@@ -203,7 +203,7 @@ namespace AdapterInfo
 				}
 			}
 
-			internal static object ComputeHash3(object bytes)
+			internal static object ComputeCrc32(object bytes)
 			{
 				if (table == null)
 				{
@@ -298,7 +298,7 @@ namespace AdapterInfo
 			private int columnNumber = 1;
 			// Comment characters, and the characters between a key and its value.
 			private object delimiterChars = new char[] { ';', '#' };
-			private object i1aW7WAjle = new char[] { '=', ':' };
+			private object separatorChars = new char[] { '=', ':' };
 			private bool tolerateErrors;
 			private bool keepEmptyFields;
 			internal bool skipWhitespace;
@@ -348,12 +348,12 @@ namespace AdapterInfo
 				}
 				else
 				{
-					while (!this.IsNewlineChar(this.PeekChar()) && !this.IsEndOfLine(this.PeekChar()))
+					while (!this.IsSeparatorChar(this.PeekChar()) && !this.IsEndOfLine(this.PeekChar()))
 					{
 						HardwareProbe.CsvRecordReader.AppendChar(this.fieldBuilder, (char)this.ReadChar());
 					}
-					KmU9uGj7Cj((StringBuilder)this.fieldBuilder);
-					if (this.IsNewlineChar(this.PeekChar()))
+					TrimBuilderEnd((StringBuilder)this.fieldBuilder);
+					if (this.IsSeparatorChar(this.PeekChar()))
 					{
 						this.ReadChar();
 					}
@@ -370,10 +370,10 @@ namespace AdapterInfo
 
 			private void Dispose(bool disposing) => CloseReader(this.reader);
 
-			private static void KmU9uGj7Cj(StringBuilder builder) => builder.Length = ((string)TrimEndChars(builder.ToString(), null)).Length;
+			private static void TrimBuilderEnd(StringBuilder builder) => builder.Length = ((string)TrimEndChars(builder.ToString(), null)).Length;
 
 			// Reads the rest of the line, after a comment character, as the comment.
-			private void EUJ9aukmyR()
+			private void ReadComment()
 			{
 				StringBuilder comment = new StringBuilder();
 				for (int ch = this.ReadChar(); !this.IsEndOfLine(ch); ch = this.ReadChar())

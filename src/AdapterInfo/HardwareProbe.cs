@@ -34,7 +34,7 @@ namespace AdapterInfo
                 {
                     text = (string)ConcatStrings(text, ResourceStrings.StringTable.GetString(10756));
                 }
-                text = (string)ConcatStrings(text, GetBiosSerial2());
+                text = (string)ConcatStrings(text, GetBiosSerial());
             }
             if (useProcessor)
             {
@@ -72,7 +72,7 @@ namespace AdapterInfo
                 {
                     text = (string)ConcatStrings(text, ResourceStrings.StringTable.GetString(10756));
                 }
-                text = (string)ConcatStrings(text, GetBiosSerial2());
+                text = (string)ConcatStrings(text, GetBiosSerial());
             }
             if (useMacAddress)
             {
@@ -136,7 +136,7 @@ namespace AdapterInfo
 
             if (useBiosSerial)
             {
-                bytes = (byte[])ProtectData(GetEncodedBytes(GetUnicodeEncoding(), GetBiosSerial2()));
+                bytes = (byte[])ProtectData(GetEncodedBytes(GetUnicodeEncoding(), GetBiosSerial()));
                 text = (string)ConcatStrings(text, bytes[3].ToString(format));
                 text = (string)ConcatThreeStrings(text, bytes[11].ToString(format), separator);
             }
@@ -207,7 +207,7 @@ namespace AdapterInfo
 
             if (useBiosSerial)
             {
-                bytes = (byte[])ProtectData(GetEncodedBytes(GetUnicodeEncoding(), GetBiosSerial2()));
+                bytes = (byte[])ProtectData(GetEncodedBytes(GetUnicodeEncoding(), GetBiosSerial()));
                 text = (string)ConcatStrings(text, bytes[3].ToString(format));
                 text = (string)ConcatThreeStrings(text, bytes[11].ToString(format), separator);
             }
