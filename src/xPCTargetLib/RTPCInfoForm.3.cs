@@ -12,7 +12,7 @@ namespace xPCTargetLib
     {
         private void btnRefresh_Click(object sender, EventArgs e)
         {
-            int[] indices = (int[])(gridViewDataElements.GetSelectedRows());
+            int[] indices = gridViewDataElements.GetSelectedRows();
             List<IDataElement> list = new List<IDataElement>();
             foreach (int row in indices)
             {
@@ -30,7 +30,7 @@ namespace xPCTargetLib
 
         private void Delete()
         {
-            int[] indices = (int[])(gridViewDataElements.GetSelectedRows());
+            int[] indices = gridViewDataElements.GetSelectedRows();
             List<IDataElement> list = new List<IDataElement>();
             foreach (int row in indices)
             {

@@ -149,11 +149,9 @@ namespace xPCTargetLib
                 // file. The file is read only when none is registered, and a new xPCTargetInfo is
                 // used when the file is missing or yields null.
                 TargetPC = (xPCTargetInfo)GetDevice(rtpcApplication.NAME);
-                bool fileNotExits = TargetPC == null;
-                if (fileNotExits)
+                if (TargetPC == null)
                 {
-                    bool fileExits = File.Exists(infoPath);
-                    if (fileExits)
+                    if (File.Exists(infoPath))
                         TargetPC = Parser.Open(infoPath);
                     if (TargetPC == null)
                         TargetPC = new xPCTargetInfo();
@@ -180,9 +178,7 @@ namespace xPCTargetLib
 
                 // The signal list is loaded only when an engine exists and its target reports a
                 // connection.
-                bool bl2 = xpc != null && GetEngine(xpc) != null && IsPcConnected(GetTarget(GetEngine(xpc)));
-
-                if (bl2)
+                if (xpc != null && GetEngine(xpc) != null && IsPcConnected(GetTarget(GetEngine(xpc))))
                 {
                     LoadSpy();
                 }
@@ -237,8 +233,7 @@ namespace xPCTargetLib
             // All three checks return before TargetPC is touched, so a failed check leaves the
             // stored settings as they were.
             var st = Ping(txtIP.Text);
-            bool bl2 = st == IPStatus.Success;
-            if (bl2 == false)
+            if (st != IPStatus.Success)
             {
                 ShowErrorMessage("Target PC is not available\nConnection Failure : " + txtIP.Text + "\t" + st.ToString());
                 return;
@@ -333,9 +328,7 @@ namespace xPCTargetLib
                 var d = this.Window.GetView(SmartCore.DataElementView.NAME) as SmartCore.DataElementView;
                 // If the DataElementView is not open in the window, nothing is built and no
                 // message is shown.
-                bool bl2 = d != null && xpc != null;
-
-                if (bl2)
+                if (d != null && xpc != null)
                 {
                     var treeBuilder = new xPCTreeBuilder();
                     var model = (TreeNode)CreateTree(treeBuilder, GetModel(xpc));

@@ -63,8 +63,8 @@ namespace xPCTargetLib
                     return;
                 }
                 // A false result gives no message. Only a successful load writes to the console.
-                bool batch = target.Engine.LoadApp(appPath);
-                if (batch)
+                bool loaded = target.Engine.LoadApp(appPath);
+                if (loaded)
                 {
                     SmartFrameWork.Console.WriteLine(appPath + "路径下的文件为:", MessageType.INF, "");
                 }

@@ -129,7 +129,7 @@ namespace xPCTargetLib
                 bool isLength = cNode.Name.Equals(EUtilities.GetResource(xPCResourceDictionary.STR_ID_LENGTH));
                 if (isLength)
                 {
-                    signal.Length = parseLength((string)cNode.InnerText);
+                    signal.Length = parseLength(cNode.InnerText);
                     continue;
                 }
             }
@@ -224,7 +224,7 @@ namespace xPCTargetLib
                 {
                     // Only the length is read from the dimension text; parseWidth is not called
                     // here.
-                    parameter.Length = parseLength((string)cNode.InnerText);
+                    parameter.Length = parseLength(cNode.InnerText);
                     continue;
                 }
             }

@@ -171,7 +171,7 @@ namespace xPCTargetLib
         if (element != null)
         {
           MathWorks.xPCTarget.FrameWork.xPCSignal signal = 
-            (MathWorks.xPCTarget.FrameWork.xPCSignal)info.Engine.GetXPCSignal(element as xPCSignal);
+            info.Engine.GetXPCSignal(element as xPCSignal);
 
           // Without a selected scope the signal has nowhere to go, so it is not listed either.
           if (signal != null && Current != null)

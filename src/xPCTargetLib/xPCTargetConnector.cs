@@ -42,7 +42,7 @@ namespace xPCTargetLib
 				return false;
 			var connectionInfo = context.Selection as xPCTargetInfo;
 			return connectionInfo != null && connectionInfo.Engine != null && 
-				!((xPCTargetEngine)connectionInfo.Engine).IsConnected;
+				!connectionInfo.Engine.IsConnected;
 		}
 		
 		public override void Connect(ActionContext context)
@@ -54,10 +54,10 @@ namespace xPCTargetLib
 				{
 					// Polling starts only when the connect succeeded and an application is already
 					// running on the target; otherwise the target is connected but not polled.
-					if (((xPCTargetEngine)connectionInfo.Engine).ConnectTarget())
+					if (connectionInfo.Engine.ConnectTarget())
 					{
-						if (((xPCTargetEngine)connectionInfo.Engine).AppRunning)
-							((BackgroundTask)connectionInfo.Engine).Start();
+						if (connectionInfo.Engine.AppRunning)
+							connectionInfo.Engine.Start();
 						Console.WriteLine("Target " + connectionInfo.IpAddress + ":" + connectionInfo.Port + " - Connected", MessageType.Debug, this.GetType().FullName);
 					}
 					else
@@ -82,7 +82,7 @@ namespace xPCTargetLib
 			// This reads the target's own connection state, whereas CanConnect reads the engine's
 			// IsConnected.
 			return selection != null && 
-				selection.Engine != null && ((xPCTargetEngine)selection.Engine).Target.IsConnected;
+				selection.Engine != null && selection.Engine.Target.IsConnected;
 		}
 		
 		public override void Disconnect(ActionContext context)
@@ -96,8 +96,8 @@ namespace xPCTargetLib
 					// never polls a closed connection.
 					if (connectionInfo.Engine != null)
 					{
-						((BackgroundTask)connectionInfo.Engine).Stop();
-						((xPCTargetEngine)connectionInfo.Engine).DisconnectTarget();
+						connectionInfo.Engine.Stop();
+						connectionInfo.Engine.DisconnectTarget();
 						Console.WriteLine(connectionInfo.Text + " - Disonnected", MessageType.Debug, GetType().FullName);
 					}
 				}

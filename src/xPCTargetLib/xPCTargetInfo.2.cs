@@ -195,19 +195,19 @@ namespace xPCTargetLib
                 if (Engine == null)
                 {
                     // The description file is resolved relative to this entry's Path.
-                    string fileName = (string)(Path + "\\" + DescriptionFile);
+                    string fileName = Path + "\\" + DescriptionFile;
 
                     if (File.Exists(fileName))
                     {
                         xPCModelParser parser = new xPCModelParser();
                         // The parsed model is stored before the null check, so a failed parse
                         // leaves Model null.
-                        model = (xPCModel)parser.Parse(fileName);
+                        model = parser.Parse(fileName);
                         if (model == null)
                             throw new Exception("Cannot parse the model description.");
-                        // The engine constructor receives this entry; the engine is not assigned
-                        // to a local use here.
-                        xPCTargetEngine E = new xPCTargetEngine(this, model);
+                        // The engine constructor receives this entry and links itself to it as
+                        // Engine.
+                        new xPCTargetEngine(this, model);
                         // Registration happens last, so a missing or unparsable file never adds a
                         // manager entry.
                         manager.AddModel(this.Text, model);

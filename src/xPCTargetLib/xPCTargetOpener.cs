@@ -98,9 +98,8 @@ namespace xPCTargetLib
                     if (info != null)
                     {
                         xPCTreeBuilder treeBuilder = new xPCTreeBuilder();
-                        // Any result that is not a TreeNode, including null, is treated as a
-                        // missing file.
-                        TreeNode node = treeBuilder.BuildTree(info.Model) as TreeNode;
+                        // A null result is treated as a missing file.
+                        TreeNode node = treeBuilder.BuildTree(info.Model);
                         if (node != null)
                         {
                             // The tree node carries the info object as its tag, which keeps the
