@@ -1,223 +1,233 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.IO;
+using System.Xml.Serialization;
+using SmartCore;
 using SmartFrameWork;
-using xPCSCore;
+
 namespace xPCTargetLib
 {
-    public partial class xPCTargetInfo : SmartFrameWork.FolderInfo, SmartFrameWork.IFolderInfo
+    [LicenseProvider(typeof(Licensing.LicenseKeyProvider))]
+    public partial class xPCTargetInfo : FolderInfo
     {
-        public xPCTargetInfo(SmartFrameWork.FolderInfo _Parent) : base(_Parent)
-        {
+        #region Private Fields
 
-        }
-
-        /// <summary>
-        /// A second connect on an open target is refused with -1 and never reopens it, so the
-        /// caller must disconnect first.
-        /// </summary>
-        public override int ExecuteConnect()
-        {
-            if (IsConnected == false)
-            {
-                Info("xPC Target is trying to connect throght " + this.Address);
-                return Open();
-            }
-            else
-            {
-                string s = string.Format("xPCTarget {0} is already open.", this.Address);
-                Info(s);
-                Info("Please disconnect first befor doing anything.");
-                return -1;
-            }
-        }
-        public override int ExecuteDisconnect()
-        {
-            return Close();
-        }
-
-        public override int ExecuteClear()
-        {
-            // Both file sets are cleared in turn, and the result is always 1 whatever those calls
-            // return.
-            ClearDlmFiles();
-            ClearDescriptionFiles();
-            return 1;
-        }
-
-
-        /// <summary>
-        /// The dialog's values are written back only when it returns OK, so cancelling leaves every
-        /// property of this target as it was.
-        /// </summary>
-        public override void Config()
-        {
-            xPCConfigDialog dialog = new xPCConfigDialog();
-            dialog.CopyData(this);
-            if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
-            {
-                dialog.PasteData(this);
-            }
-        }
-
-        #region ProtocolWrapper Interfaces
-
-        #region System
-
-        public  int GetHostName(ref string name)
-        {
-            return ExecuteGetHostName(ref name);
-        }
-
-     
+        private string ipAddress;
+        private string port;
+        private string dlmFile;
+        private string descriptionFile;
+        private int interval;
+        private xPCTargetEngine engine;
+        private xPCModel model;
 
         #endregion
 
-        #region Target
+        #region Constructor
 
-        public int InsertTarget(string descriptionFile)
+        static xPCTargetInfo()
         {
-            return ExecuteInsertTarget(descriptionFile);
+            LicenseManager.Validate(typeof(xPCTargetInfo));
         }
 
-        public int RemoveTarget(string name)
+        public xPCTargetInfo() 
         {
-            return ExecuteRemoveTarget(name);
-        }
-
-        public int ClearTargets()
-        {
-            return ExecuteClearTargets();
-        }        
-
-        /// <summary>
-        /// The list comes back through the ref string and goes only to the log, so callers receive
-        /// just the status code.
-        /// </summary>
-        public int ListTargets()
-        {
-            string str = null;             
-            int ret = ExecuteListTargets(ref str);
-            Info(str);
-            return ret;
-        }
-
-        /// <summary>
-        /// Always returns -1 and leaves attribList as passed in, whatever name or listType is
-        /// given.
-        /// </summary>
-        public int TargetAttributesExist(string name, ref EnumValuePairList attribList, int listType)
-        {
-            Info("Method not implemented.");
-            return -1;
-        }
-
-        /// <summary>
-        /// Always returns -1 and leaves attribList as passed in, whatever name or listType is
-        /// given.
-        /// </summary>
-        public int TargetGetAttributes(string name, ref EnumValuePairList attribList, int listType)
-        {
-            Info("Method not implemented.");
-            return -1;
+            Text = "xPC Target's model";
+            ipAddress = "192.168.1.101";
+            port = "22222";
+            Image = "xPCTargetLib;component/Resources/Images/ModelInfo_16X.png";
         }
 
         #endregion
 
-    
+        #region Public Fields
 
-        #endregion
-
-        #region Engine, files and manager
-
-        /// <summary>
-        /// Extension of the model file that a target runs.
-        /// </summary>
-        public const string xPC_FILE_EXT = ".dlm";
-
-        private bool IsConnected
-        {
-            get { return Engine != null && Engine.IsConnected; }
-        }
-
-        private string Address
-        {
-            get { return IpAddress + ":" + Port; }
-        }
-
-        private void Info(string text)
-        {
-            SmartFrameWork.Console.WriteLine(text, MessageType.Information, Text);
-        }
-
-        private int Open()
-        {
-            return Engine != null && Engine.ConnectTarget() ? 1 : -1;
-        }
-
-        private int Close()
-        {
-            if (Engine == null)
-                return -1;
-            Engine.Stop();
-            Engine.DisconnectTarget();
-            return 1;
-        }
-
-        private void ClearDlmFiles()
-        {
-            Items.RemoveAll(item => item is FileInfo && item.Name == DlmFile);
-            DlmFile = null;
-        }
-
-        private void ClearDescriptionFiles()
-        {
-            Items.RemoveAll(item => item is FileInfo && item.Name == DescriptionFile);
-            DescriptionFile = null;
-        }
-
-        /// <summary>
-        /// The project's model registry, added on first use as Validate does.
-        /// </summary>
-        private xPCManager Manager
+        [Group("Settings")]
+        [Text("IP")]
+        public string IpAddress
         {
             get
             {
-                SmartCore.Repository repository = (Root as SmartCore.ProjectInfo).Repository;
-                if (!repository.Managers.ContainsKey(xPCManager.TYPE))
-                    repository.Managers.Add(xPCManager.TYPE, new xPCManager());
-                return repository.Managers[xPCManager.TYPE] as xPCManager;
+                return ipAddress;
+            }
+            set
+            {
+                ipAddress = value;
             }
         }
 
-        private int ExecuteGetHostName(ref string name)
-        {
-            name = System.Net.Dns.GetHostName();
-            return 1;
+        [Group("Settings")]
+        [Text("Port")]
+        public string Port 
+        { 
+            get
+            {
+                return port;
+            }
+            set
+            {
+                port = value;
+            }
         }
 
-        private int ExecuteInsertTarget(string descriptionFile)
+        [Group("Settings")]
+        [Text("DLM file")]
+        [ReadOnly(true)]
+        public string DlmFile
         {
-            xPCModel parsed = new xPCModelParser().Parse(descriptionFile);
-            if (parsed == null)
-                return -1;
-            Manager.AddModel(parsed.Name, parsed);
-            return 1;
+            get
+            {
+                return dlmFile;
+            }
+            set
+            {
+                dlmFile = value;
+            }
         }
 
-        private int ExecuteRemoveTarget(string name)
+        [Group("Settings")]
+        [Text("Description file")]
+        [ReadOnly(true)]
+        public string DescriptionFile
         {
-            Manager.RemoveModel(name);
-            return 1;
+            get
+            {
+                return descriptionFile;
+            }
+            set
+            {
+                descriptionFile = value;
+            }
         }
 
-        private int ExecuteClearTargets()
+        [Group("Settings")]
+        [Text("Interval")]
+        public int Interval
         {
-            Manager.Elements.Clear();
-            return 1;
+            get
+            {
+                return interval;
+            }
+            set
+            {
+                interval = value;
+            }
+        }
+      
+        [Browsable(false)]
+        [XmlIgnore]
+        public xPCTargetEngine Engine
+        {
+            get
+            {
+                return engine;
+            }
+            set
+            {
+                this.engine = value;
+                // Keeps the link two-way, and the equality check stops the engine's setter from
+                // calling back endlessly.
+                if (this.engine != null)
+                {
+                    if (this.engine.TargetInfo != this)
+                        this.engine.TargetInfo = this;
+                }
+            }
         }
 
-        private int ExecuteListTargets(ref string list)
+        [Browsable(false)]
+        [XmlIgnore]
+        public xPCModel Model
         {
-            list = string.Join(", ", Manager.Elements.Keys);
-            return 1;
+            get
+            {
+                return model;
+            }
+
+            set
+            {
+                this.model = value;
+            }
+        }
+
+        [Browsable(false)]
+        [XmlIgnore]
+        public override bool Removable
+        {
+            get
+            {
+                // Only a model whose engine exists and is disconnected can be removed; with no
+                // engine it is never removable.
+                return this.Engine != null && !this.Engine.IsConnected;
+            }
+        }
+
+        #endregion
+
+        #region Public Methods
+        public override void Remove()
+        {
+            base.Remove();
+            // The manager entry is keyed by Text, so renaming the entry after validation leaves
+            // this lookup missing the model.
+            if (this.Engine != null)
+                ((((this.Root as ProjectInfo).Repository).Managers[xPCManager.TYPE]) as xPCManager).RemoveModel(this.Text);
+        }
+
+        /// <summary>
+        /// Validation order: the root must be a project, a manager is ensured, and an engine must
+        /// not exist yet; each failure throws.
+        /// </summary>
+        public override void Validate()
+        {
+            base.Validate();
+
+            ProjectInfo project = this.Root as ProjectInfo;
+
+            if(project != null)
+            {
+                // Adds the manager on first use so the lookup below cannot miss the key.
+                if (!(project.Repository).Managers.ContainsKey(xPCManager.TYPE))
+                    (project.Repository).Managers.Add(xPCManager.TYPE, new xPCManager());
+
+                xPCManager manager = ((project.Repository).Managers[xPCManager.TYPE]) as xPCManager;
+
+                if (Engine == null)
+                {
+                    // The description file is resolved relative to this entry's Path.
+                    string fileName = Path + "\\" + DescriptionFile;
+
+                    if (File.Exists(fileName))
+                    {
+                        xPCModelParser parser = new xPCModelParser();
+                        // The parsed model is stored before the null check, so a failed parse
+                        // leaves Model null.
+                        model = parser.Parse(fileName);
+                        if (model == null)
+                            throw new Exception("Cannot parse the model description.");
+                        // The engine constructor receives this entry and links itself to it as
+                        // Engine.
+                        new xPCTargetEngine(this, model);
+                        // Registration happens last, so a missing or unparsable file never adds a
+                        // manager entry.
+                        manager.AddModel(this.Text, model);
+                    }
+                    else
+                    {
+                        throw new Exception("Cannot load description file "+ fileName+ " .\nTry to re-compile the model.");
+                    }
+                }
+                else
+                {
+                    // A second validation while an engine exists is rejected rather than starting
+                    // another.
+                    throw new Exception("Target Engine is already running.");
+                }
+            }
+            else
+            {
+                throw new Exception("Wrong project.");
+            }
         }
 
         #endregion

@@ -4,6 +4,7 @@ using SmartFrameWork;
 using SmartFrameWork.Utils;
 using System;
 using System.ComponentModel;
+using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using Action = System.Action;
 
@@ -382,5 +383,33 @@ namespace xPCTargetLib
 		internal static object GetSpinEditProperties(object edit) => ((SpinEdit)edit).Properties;
 
 		internal static void SuspendFormLayout(object form) => ((XtraForm)form).SuspendLayout();
+
+		/// <summary>
+		/// Casts to xPCTargetPC, a different type from the xPCTargetInfo used for the engine
+		/// lookup, so the caller must pass an object of this type.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void RebootTargetPC(object o)
+		{
+			((xPCTargetPC)o).Reboot();
+		}
+		/// <summary>
+		/// Resolves a type token to its Type, for example the form's own type passed to
+		/// ValidateLicense.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static Type GetTypeByHandle(RuntimeTypeHandle runtimeTypeHandle)
+		{
+			return Type.GetTypeFromHandle(runtimeTypeHandle);
+		}
+		/// <summary>
+		/// LicenseManager.Validate throws LicenseException when no valid license can be granted for
+		/// the type, which stops whatever construction called it.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void ValidateLicense(Type type)
+		{
+			LicenseManager.Validate(type);
+		}
 	}
 }

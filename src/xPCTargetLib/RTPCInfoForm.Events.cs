@@ -16,6 +16,8 @@ using System.Threading.Tasks;
 using xPCFramework;
 using DevExpress.XtraGrid;
 using DevExpress.XtraEditors;
+using System.Runtime.CompilerServices;
+using SmartFrameWork.Utils;
 
 namespace xPCTargetLib
 {
@@ -273,6 +275,90 @@ namespace xPCTargetLib
         private void btnDelete_Click(object sender, EventArgs e)
         {
             Delete();
+        }
+
+        private void simpleButton1_Click(object sender, EventArgs e)
+        {
+            xPCScopeEditor form = new xPCScopeEditor();
+            form.Info = this.TargetPC;
+            form.MdiParent = window;
+            form.Show();
+        }
+
+        /// <summary>
+        /// Carries the model path and the owning form into LoadModel, so the load runs against
+        /// whatever form.TargetPC holds at call time rather than when the path was chosen.
+        /// </summary>
+        private sealed class ModelLoadContext
+        {
+
+            public string modelPath;
+
+            public RTPCInfoForm form;
+
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            internal void LoadModel()
+            {
+                // LoadApp's bool result is discarded. Whether the load worked is decided only by
+                // the engine's IsLoaded state read afterwards.
+                LoadAppOnEngine(GetTargetEngine(form.TargetPC), modelPath);
+                // Engine is read from form.TargetPC again rather than reused from the previous
+                // line, so the check sees the property's current value.
+                bool notLoaded = !IsEngineLoaded(GetTargetEngine(form.TargetPC));
+                // On failure the error dialog is the only feedback and no console line is written.
+                // The console message below is reached only when IsLoaded is true.
+                if (notLoaded)
+                {
+                    ShowErrorDialog(ResourceStrings.StringTable.GetString(10150));
+                    return;
+                }
+                // The console text is the model path followed by a string-table entry. The second
+                // string-table entry goes as the last argument of Console.WriteLine.
+                WriteMessage(ConcatStrings(modelPath, ResourceStrings.StringTable.GetString(414)), MessageType.Information, ResourceStrings.StringTable.GetString(450));
+            }
+
+            /// <summary>
+            /// Casts to xPCTargetInfo, so form.TargetPC must be that type or derive from it, or an
+            /// InvalidCastException is thrown.
+            /// </summary>
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            internal static object GetTargetEngine(object o)
+            {
+                return ((xPCTargetInfo)o).Engine;
+            }
+            /// <summary>
+            /// Throws InvalidCastException if o is not an xPCTargetEngine or o2 is a non-string. A
+            /// null o2 passes the cast and reaches LoadApp as null.
+            /// </summary>
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            internal static bool LoadAppOnEngine(object o, object o2)
+            {
+                return ((xPCTargetEngine)o).LoadApp((string)o2);
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            internal static bool IsEngineLoaded(object o)
+            {
+                return ((xPCTargetEngine)o).IsLoaded;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            internal static void ShowErrorDialog(object o)
+            {
+                DialogUtils.ShowError((string)o);
+            }
+            /// <summary>
+            /// A null operand is treated as empty by string concatenation, so a null path still
+            /// yields the suffix alone. A non-string argument throws on the cast.
+            /// </summary>
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            internal static object ConcatStrings(object o, object o2)
+            {
+                return (string)o + (string)o2;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            internal static void WriteMessage(object o, MessageType messageType2, object o3)
+            {
+                SmartFrameWork.Console.WriteLine((string)o, messageType2, (string)o3);
+            }
         }
     }
 }
