@@ -1,5 +1,7 @@
+#pragma warning disable 660, 661
+
 using System;
-using System.Runtime.InteropServices;
+using System.Numerics;
 using System.Runtime.CompilerServices;
 namespace AdapterInfo
 {
@@ -253,52 +255,90 @@ namespace AdapterInfo
             {
                 return (BigNumber)value != operand;
             }
+
+            internal static Sign Compare(object left, object right) => (Sign)Math.Sign(((BigNumber)left).ToBig().CompareTo(((BigNumber)right).ToBig()));
+
+            internal static object DivRem(object left, object right)
+            {
+                BigInteger remainder;
+                BigInteger quotient = BigInteger.DivRem(((BigNumber)left).ToBig(), ((BigNumber)right).ToBig(), out remainder);
+                return new BigNumber[] { BigNumber.FromBig(quotient), BigNumber.FromBig(remainder) };
+            }
         }
 
-        internal partial class AdapterMac
+        internal enum Sign
         {
-            [DllImport("iphlpapi.dll", EntryPoint = "GetAdaptersInfo", CharSet = CharSet.Ansi)]
-            public static extern int GetAdaptersInfo(IntPtr adapterInfo, ref long bufferLength);
+            Negative = -1,
+            Zero = 0,
+            Positive = 1
+        }
 
-            [MethodImpl(MethodImplOptions.NoInlining)]
-            internal static string GetMacAddress()
+        // An unsigned number in 32-bit limbs, lowest first; the arithmetic runs on BigInteger.
+        internal sealed class BigNumber
+        {
+            internal uint[] Data;
+            internal uint Length;
+
+            internal BigNumber(Sign sign, uint length)
             {
-                // Any failure, and the case of no adapter at all, leaves an empty string.
-                string text = string.Empty;
-                try
-                {
-                    long size = Marshal.SizeOf(typeof(AdapterInfoNode));
-                    IntPtr buffer = Marshal.AllocHGlobal(new IntPtr(size));
-                    // A return of 111 (ERROR_BUFFER_OVERFLOW) means the buffer was too small and
-                    // size now holds the length needed, so the buffer is grown once and the call
-                    // repeated.
-                    int result = GetAdaptersInfo(buffer, ref size);
-                    if (result == 111)
-                    {
-                        buffer = Marshal.ReAllocHGlobal(buffer, new IntPtr(size));
-                        result = GetAdaptersInfo(buffer, ref size);
-                    }
-                    if (result == 0)
-                    {
-                        // Only the first node of the adapter list is read; the later nodes in the
-                        // buffer are ignored.
-                        AdapterInfoNode node = (AdapterInfoNode)Marshal.PtrToStructure(buffer, typeof(AdapterInfoNode));
-                        // Only AddressLength bytes are used, so unused bytes of the fixed-size
-                        // address field never reach the string.
-                        for (int n = 0; n < (long)(ulong)node.AddressLength; n++)
-                        {
-                            text = text + node.Address[n].ToString(ResourceStrings.StringTable.GetString(10762));
-                        }
-                    }
-                    // Freed only on the normal path; an exception thrown before this line skips
-                    // it.
-                    Marshal.FreeHGlobal(buffer);
-                }
-                catch
-                {
-                }
-                return text;
+                Data = new uint[length];
+                Length = length;
             }
+
+            internal void Normalize()
+            {
+                while (Length > 1u && Data[Length - 1u] == 0u)
+                {
+                    Length--;
+                }
+            }
+
+            internal BigInteger ToBig()
+            {
+                byte[] bytes = new byte[Length * 4u + 1u];
+                Buffer.BlockCopy(Data, 0, bytes, 0, (int)Length * 4);
+                return new BigInteger(bytes);
+            }
+
+            internal static BigNumber FromBig(BigInteger value)
+            {
+                byte[] bytes = value.ToByteArray();
+                BigNumber result = new BigNumber(Sign.Positive, (uint)(bytes.Length + 3) / 4u);
+                Buffer.BlockCopy(bytes, 0, result.Data, 0, bytes.Length);
+                result.Normalize();
+                return result;
+            }
+
+            public static implicit operator BigNumber(uint value) => FromBig(value);
+
+            public static implicit operator BigNumber(int value) => checked((uint)value);
+
+            public static BigNumber operator %(BigNumber left, BigNumber right) => FromBig(left.ToBig() % right.ToBig());
+
+            public static uint operator %(BigNumber left, uint right) => (uint)(left.ToBig() % right);
+
+            public static BigNumber operator *(BigNumber left, BigNumber right) => FromBig(left.ToBig() * right.ToBig());
+
+            public static BigNumber operator <<(BigNumber value, int count) => FromBig(value.ToBig() << count);
+
+            public static BigNumber operator >>(BigNumber value, int count) => FromBig(value.ToBig() >> count);
+
+            public static bool operator ==(BigNumber left, uint right) => left.ToBig() == right;
+
+            public static bool operator !=(BigNumber left, uint right) => left.ToBig() != right;
+        }
+
+        // Arithmetic modulo one number; Combine gives (left - right) mod modulus, never negative.
+        internal sealed class ModularContext
+        {
+            private readonly BigInteger modulus;
+
+            internal ModularContext(BigNumber modulus)
+            {
+                this.modulus = modulus.ToBig();
+            }
+
+            internal BigNumber Combine(BigNumber left, BigNumber right) => BigNumber.FromBig(((left.ToBig() - right.ToBig()) % modulus + modulus) % modulus);
         }
     }
 

@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.IO;
 using System.Runtime.CompilerServices;
 using System.Text;
@@ -10,6 +9,96 @@ namespace AdapterInfo
 	{
 		internal partial class CsvRecordReader : IDisposable
 		{
+			private object reader;
+			internal int lineNumber = 1;
+			private int columnNumber = 1;
+			// Comment characters, and the characters between a key and its value.
+			private object delimiterChars = new char[] { ';', '#' };
+			private object separatorChars = new char[] { '=', ':' };
+			private bool tolerateErrors;
+			private bool keepEmptyFields;
+			internal bool skipWhitespace;
+			private object fieldBuilder = new StringBuilder();
+			private object rowBuffer = new StringBuilder();
+			private object commentText;
+			private HardwareProbe.FieldState currentState;
+
+			public CsvRecordReader(TextReader reader, HardwareProbe.ReaderOptions options)
+			{
+				this.reader = reader;
+				this.tolerateErrors = (options & HardwareProbe.ReaderOptions.TolerateErrors) != 0;
+				this.keepEmptyFields = (options & HardwareProbe.ReaderOptions.KeepEmptyFields) != 0;
+			}
+
+			public string Name => ((StringBuilder)this.fieldBuilder).ToString();
+
+			public string Value => ((StringBuilder)this.rowBuffer).ToString();
+
+			// Null when the line has no comment.
+			public string Comment => (string)this.commentText;
+
+			public HardwareProbe.FieldState State => this.currentState;
+
+			// Reads one line: a [section], a blank or comment line, or a key with its value.
+			// Returns false at the end of the stream.
+			public bool Read()
+			{
+				((StringBuilder)this.fieldBuilder).Length = 0;
+				((StringBuilder)this.rowBuffer).Length = 0;
+				this.commentText = null;
+				this.SkipWhitespace();
+				int ch = this.PeekChar();
+				if (ch == -1)
+				{
+					return false;
+				}
+				if (ch == 91)
+				{
+					this.ReadBracketedValue();
+					this.currentState = HardwareProbe.FieldState.Section;
+				}
+				else if (this.IsDelimiterChar(ch) || this.IsEndOfLine(ch))
+				{
+					this.SkipRecord();
+					this.currentState = HardwareProbe.FieldState.Empty;
+				}
+				else
+				{
+					while (!this.IsSeparatorChar(this.PeekChar()) && !this.IsEndOfLine(this.PeekChar()))
+					{
+						HardwareProbe.CsvRecordReader.AppendChar(this.fieldBuilder, (char)this.ReadChar());
+					}
+					TrimBuilderEnd((StringBuilder)this.fieldBuilder);
+					if (this.IsSeparatorChar(this.PeekChar()))
+					{
+						this.ReadChar();
+					}
+					this.ReadValue();
+					this.SkipRecord();
+					this.currentState = HardwareProbe.FieldState.Key;
+				}
+				return true;
+			}
+
+			public void Close() => DisposeInstance(this, true);
+
+			public void Dispose() => this.Close();
+
+			private void Dispose(bool disposing) => CloseReader(this.reader);
+
+			private static void TrimBuilderEnd(StringBuilder builder) => builder.Length = ((string)TrimEndChars(builder.ToString(), null)).Length;
+
+			// Reads the rest of the line, after a comment character, as the comment.
+			private void ReadComment()
+			{
+				StringBuilder comment = new StringBuilder();
+				for (int ch = this.ReadChar(); !this.IsEndOfLine(ch); ch = this.ReadChar())
+				{
+					HardwareProbe.CsvRecordReader.AppendChar(comment, (char)ch);
+				}
+				this.commentText = comment.ToString().Trim();
+			}
+
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			private void ReadValue()
 			{
@@ -319,133 +408,28 @@ namespace AdapterInfo
 			}
 		}
 
-		internal sealed partial class CsvSchema
+		internal enum FieldState
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
-			public CsvSchema(string name, string value)
+			None,
+			Section,
+			Key,
+			Empty,
+			Value = Key
+		}
+
+		internal enum ReaderOptions
+		{
+			None = 0,
+			TolerateErrors = 1,
+			KeepEmptyFields = 2
+		}
+
+		internal sealed class CsvParseException : Exception
+		{
+			internal CsvParseException(CsvRecordReader reader, string message)
+				: base((string)CsvRecordReader.FormatMessage(message, reader.lineNumber))
 			{
-				this.schemaName = name;
-				this.defaultValue = value;
 			}
-
-			[MethodImpl(MethodImplOptions.NoInlining)]
-			public CsvSchema(string name) : this(name, null)
-			{
-			}
-
-			public string Name
-			{
-				[MethodImpl(MethodImplOptions.NoInlining)]
-				get
-				{
-					return (string)this.schemaName;
-				}
-			}
-
-			[MethodImpl(MethodImplOptions.NoInlining)]
-			public string GetDefaultValue()
-			{
-				return (string)this.defaultValue;
-			}
-
-			[MethodImpl(MethodImplOptions.NoInlining)]
-			public int ColumnCount()
-			{
-				return this.columns.Count;
-			}
-
-			[MethodImpl(MethodImplOptions.NoInlining)]
-			public string GetValue(string name)
-			{
-				// Returns null when no column has this name.
-				if (!this.HasColumn(name))
-				{
-					return null;
-				}
-				HardwareProbe.ColumnEntry entry = (HardwareProbe.ColumnEntry)this.columns[name];
-				return entry.Value;
-			}
-
-			[MethodImpl(MethodImplOptions.NoInlining)]
-			public HardwareProbe.ColumnEntry GetColumnAt(int index)
-			{
-				return (HardwareProbe.ColumnEntry)this.columns[index];
-			}
-
-			[MethodImpl(MethodImplOptions.NoInlining)]
-			public string[] GetColumnNames()
-			{
-				ArrayList arrayList = new ArrayList();
-				for (int index = 0; index < this.columns.Count; index++)
-				{
-					HardwareProbe.ColumnEntry entry = (HardwareProbe.ColumnEntry)this.columns[index];
-					// Only entries in the Value state are listed. Others stay in the collection
-					// but are left out of the result, in stored order.
-					if (entry.State == HardwareProbe.FieldState.Value)
-					{
-						arrayList.Add(entry.Name);
-					}
-				}
-				string[] array = new string[arrayList.Count];
-				arrayList.CopyTo(array, 0);
-				return array;
-			}
-
-			[MethodImpl(MethodImplOptions.NoInlining)]
-			public bool HasColumn(string name)
-			{
-				return this.columns[name] != null;
-			}
-
-			/// <summary>
-			/// Adds a new entry in the Value state, or updates the value and ns of an existing one
-			/// in place. The name is the key, so a duplicate name never creates a second entry.
-			/// </summary>
-			[MethodImpl(MethodImplOptions.NoInlining)]
-			public void SetColumn(string name, string value, string ns)
-			{
-				HardwareProbe.ColumnEntry entry;
-				if (!this.HasColumn(name))
-				{
-					entry = new HardwareProbe.ColumnEntry(name, value, HardwareProbe.FieldState.Value, ns);
-					this.columns.Add(name, entry);
-				}
-				else
-				{
-					entry = (HardwareProbe.ColumnEntry)this.columns[name];
-					entry.Value = value;
-					entry.Comment = ns;
-				}
-			}
-
-			/// <summary>
-			/// A new entry gets a null ns. An existing entry instead has its ns replaced with this
-			/// schema's default value.
-			/// </summary>
-			[MethodImpl(MethodImplOptions.NoInlining)]
-			public void SetColumn(string name, string value)
-			{
-				HardwareProbe.ColumnEntry entry;
-				if (!this.HasColumn(name))
-				{
-					entry = new HardwareProbe.ColumnEntry(name, value, HardwareProbe.FieldState.Value, null);
-					this.columns.Add(name, entry);
-				}
-				else
-				{
-					entry = (HardwareProbe.ColumnEntry)this.columns[name];
-					entry.Value = value;
-					entry.Comment = (string)this.defaultValue;
-				}
-			}
-
-			private HardwareProbe.CollectionOperations columns = new HardwareProbe.CollectionOperations();
-
-			private object schemaName = "";
-
-			private object defaultValue;
-
-			private int cachedCount;
 		}
 	}
 }

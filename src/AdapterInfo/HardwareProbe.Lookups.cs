@@ -1,10 +1,24 @@
+using System;
 using System.Collections;
 using System.Management;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
 
 namespace AdapterInfo
 {
     internal sealed partial class HardwareProbe
     {
+        private static bool storageSerialLoaded;
+        private static object cachedStorageSerial = "";
+        private static bool systemUuidLoaded;
+        private static object cachedSystemUuid = "";
+        private static bool adapterMacLoaded;
+        private static object cachedAdapterMac = "";
+        private static bool biosSerialLoaded;
+        private static object cachedBiosSerial = "";
+        private static bool baseboardSerialLoaded;
+        private static object cachedBaseboardSerial = "";
+
         private static string GetStorageSerial()
         {
             if (storageSerialLoaded)
@@ -287,6 +301,91 @@ namespace AdapterInfo
                 baseboardSerialLoaded = true;
             }
             return (string)cachedBaseboardSerial;
+        }
+
+        private static string GetProcessorName()
+        {
+            try
+            {
+                foreach (ManagementObject processor in new ManagementObjectSearcher("SELECT Name FROM Win32_Processor").Get())
+                {
+                    return processor["Name"].ToString().Trim();
+                }
+            }
+            catch
+            {
+            }
+            return "";
+        }
+
+        private static string GetSystemInfo()
+        {
+            foreach (ManagementObject product in new ManagementObjectSearcher("SELECT UUID FROM Win32_ComputerSystemProduct").Get())
+            {
+                return product["UUID"].ToString();
+            }
+            return "";
+        }
+
+        internal partial class AdapterMac
+        {
+            [DllImport("iphlpapi.dll", EntryPoint = "GetAdaptersInfo", CharSet = CharSet.Ansi)]
+            public static extern int GetAdaptersInfo(IntPtr adapterInfo, ref long bufferLength);
+
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            internal static string GetMacAddress()
+            {
+                // Any failure, and the case of no adapter at all, leaves an empty string.
+                string text = string.Empty;
+                try
+                {
+                    long size = Marshal.SizeOf(typeof(AdapterInfoNode));
+                    IntPtr buffer = Marshal.AllocHGlobal(new IntPtr(size));
+                    // A return of 111 (ERROR_BUFFER_OVERFLOW) means the buffer was too small and
+                    // size now holds the length needed, so the buffer is grown once and the call
+                    // repeated.
+                    int result = GetAdaptersInfo(buffer, ref size);
+                    if (result == 111)
+                    {
+                        buffer = Marshal.ReAllocHGlobal(buffer, new IntPtr(size));
+                        result = GetAdaptersInfo(buffer, ref size);
+                    }
+                    if (result == 0)
+                    {
+                        // Only the first node of the adapter list is read; the later nodes in the
+                        // buffer are ignored.
+                        AdapterInfoNode node = (AdapterInfoNode)Marshal.PtrToStructure(buffer, typeof(AdapterInfoNode));
+                        // Only AddressLength bytes are used, so unused bytes of the fixed-size
+                        // address field never reach the string.
+                        for (int n = 0; n < (long)(ulong)node.AddressLength; n++)
+                        {
+                            text = text + node.Address[n].ToString(ResourceStrings.StringTable.GetString(10762));
+                        }
+                    }
+                    // Freed only on the normal path; an exception thrown before this line skips
+                    // it.
+                    Marshal.FreeHGlobal(buffer);
+                }
+                catch
+                {
+                }
+                return text;
+            }
+        }
+
+        // The first fields of IP_ADAPTER_INFO, up to the hardware address.
+        [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi)]
+        internal struct AdapterInfoNode
+        {
+            public IntPtr Next;
+            public uint ComboIndex;
+            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 260)]
+            public string AdapterName;
+            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 132)]
+            public string Description;
+            public uint AddressLength;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
+            public byte[] Address;
         }
     }
 }

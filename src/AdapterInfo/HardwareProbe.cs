@@ -1,5 +1,11 @@
 #pragma warning disable 1591
 
+using System.IO;
+using System.Net;
+using System.Net.NetworkInformation;
+using System.Security.Cryptography;
+using System.Text;
+
 namespace AdapterInfo
 {
     
@@ -237,6 +243,37 @@ namespace AdapterInfo
             text = (string)ConcatStrings(text, bytes[1].ToString(format));
             text = (string)ConcatStrings(text, bytes[9].ToString(format));
             return text;
+        }
+
+        private static object GetHostName() => Dns.GetHostName();
+
+        private static object GetTempPath() => Path.GetTempPath();
+
+        private static object GetComputerDomain() => IPGlobalProperties.GetIPGlobalProperties().DomainName;
+
+        private static int GetStringLength(object text) => ((string)text).Length;
+
+        private static object ConcatStrings(object first, object second) => ByteCodec.ConcatStrings(first, second);
+
+        private static object ConcatThreeStrings(object first, object second, object third) => (string)first + (string)second + (string)third;
+
+        private static object GetEncodedBytes(object encoding, object text) => ByteCodec.GetBytesFromText(encoding, text);
+
+        private static object GetUnicodeEncoding() => Encoding.Unicode;
+
+        private static void SetMachineKeyStore(bool value) => RSACryptoServiceProvider.UseMachineKeyStore = value;
+
+        // MD5: a 16-byte digest, the same for the same bytes on every run and machine.
+        private static object ProtectData(object data) => MD5.Create().ComputeHash((byte[])data);
+
+        internal static class Startup
+        {
+            internal static class Bootstrap
+            {
+                internal static void Warmup()
+                {
+                }
+            }
         }
     }
 }
