@@ -38,7 +38,7 @@ namespace xPCTargetLib
             this.btnStop = new DevExpress.XtraEditors.SimpleButton();
             this.btnPing = new DevExpress.XtraEditors.SimpleButton();
             this.btnReboot = new DevExpress.XtraEditors.SimpleButton();
-            this.simpleButton1 = new DevExpress.XtraEditors.SimpleButton();
+            this.btnScopes = new DevExpress.XtraEditors.SimpleButton();
             this.gridControlDataElements = new DevExpress.XtraGrid.GridControl();
             this.bindingSourceDataElements = new System.Windows.Forms.BindingSource(this.components);
             this.contextMenuStrip = new System.Windows.Forms.ContextMenuStrip(this.components);
@@ -96,7 +96,7 @@ namespace xPCTargetLib
             this.xtraTabPage1.Controls.Add(this.btnStop);
             this.xtraTabPage1.Controls.Add(this.btnPing);
             this.xtraTabPage1.Controls.Add(this.btnReboot);
-            this.xtraTabPage1.Controls.Add(this.simpleButton1);
+            this.xtraTabPage1.Controls.Add(this.btnScopes);
             this.xtraTabPage1.Name = "xtraTabPage1";
             this.xtraTabPage1.Size = new System.Drawing.Size(556, 255);
             this.xtraTabPage1.Text = "Target";
@@ -291,14 +291,14 @@ namespace xPCTargetLib
             this.btnReboot.Text = "Reboot";
             this.btnReboot.Click += new System.EventHandler(this.btnReboot_Click);
             // 
-            // simpleButton1
+            // btnScopes
             // 
-            this.simpleButton1.Location = new System.Drawing.Point(436, 191);
-            this.simpleButton1.Name = "simpleButton1";
-            this.simpleButton1.Size = new System.Drawing.Size(100, 25);
-            this.simpleButton1.TabIndex = 21;
-            this.simpleButton1.Text = "Scopes";
-            this.simpleButton1.Click += new System.EventHandler(this.simpleButton1_Click);
+            this.btnScopes.Location = new System.Drawing.Point(436, 191);
+            this.btnScopes.Name = "btnScopes";
+            this.btnScopes.Size = new System.Drawing.Size(100, 25);
+            this.btnScopes.TabIndex = 21;
+            this.btnScopes.Text = "Scopes";
+            this.btnScopes.Click += new System.EventHandler(this.btnScopes_Click);
             // 
             // gridControlDataElements
             // 
@@ -313,8 +313,8 @@ namespace xPCTargetLib
             this.gridControlDataElements.TabIndex = 0;
             this.gridControlDataElements.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[] {
             this.gridViewDataElements});
-            this.gridControlDataElements.DragDrop += new System.Windows.Forms.DragEventHandler(this.gridControl1_DragDrop);
-            this.gridControlDataElements.DragEnter += new System.Windows.Forms.DragEventHandler(this.gridControl1_DragEnter);
+            this.gridControlDataElements.DragDrop += new System.Windows.Forms.DragEventHandler(this.gridControlDataElements_DragDrop);
+            this.gridControlDataElements.DragEnter += new System.Windows.Forms.DragEventHandler(this.gridControlDataElements_DragEnter);
             this.gridControlDataElements.KeyUp += new System.Windows.Forms.KeyEventHandler(this.gridControlDataElements_KeyUp);
             // 
             // contextMenuStrip

@@ -224,7 +224,7 @@ namespace xPCTargetLib
             btnStop.Enabled = TargetPC != null && GetEngine(TargetPC) != null && IsEngineConnected(GetEngine(TargetPC)) && IsModelLoaded(GetEngine(TargetPC)) && IsAppRunning(GetEngine(TargetPC));
         }
 
-        private void gridControl1_DragEnter(object sender, DragEventArgs e)
+        private void gridControlDataElements_DragEnter(object sender, DragEventArgs e)
         {
             var dataElementId = e.Data.GetData(typeof(DataElementIdentifier)) as DataElementIdentifier;
             if (dataElementId != null)
@@ -235,7 +235,7 @@ namespace xPCTargetLib
             }
         }
 
-        private void gridControl1_DragDrop(object sender, DragEventArgs e)
+        private void gridControlDataElements_DragDrop(object sender, DragEventArgs e)
         {            
             var element = e.Data.GetData(typeof(DataElementIdentifier)) as DataElementIdentifier;
             try
@@ -277,7 +277,7 @@ namespace xPCTargetLib
             Delete();
         }
 
-        private void simpleButton1_Click(object sender, EventArgs e)
+        private void btnScopes_Click(object sender, EventArgs e)
         {
             xPCScopeEditor form = new xPCScopeEditor();
             form.Info = this.TargetPC;

@@ -112,7 +112,7 @@ namespace xPCTargetLib
         private XtraTabPage xtraTabPage4;
         private SimpleButton btnPing;
         private SimpleButton btnReboot;
-        private SimpleButton simpleButton1;
+        private SimpleButton btnScopes;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public RTPCInfoForm()
