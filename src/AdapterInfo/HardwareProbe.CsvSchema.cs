@@ -9,10 +9,10 @@ namespace AdapterInfo
 		internal sealed partial class CsvSchema
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public CsvSchema(string name, string value)
+			public CsvSchema(string name, string comment)
 			{
 				this.schemaName = name;
-				this.defaultValue = value;
+				this.sectionComment = comment;
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -30,9 +30,9 @@ namespace AdapterInfo
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public string GetDefaultValue()
+			public string GetComment()
 			{
-				return (string)this.defaultValue;
+				return (string)this.sectionComment;
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -85,29 +85,29 @@ namespace AdapterInfo
 			}
 
 			/// <summary>
-			/// Adds a new entry in the Value state, or updates the value and ns of an existing one
-			/// in place. The name is the key, so a duplicate name never creates a second entry.
+			/// Adds a new entry in the Value state, or updates the value and comment of an existing
+			/// one in place. The name is the key, so a duplicate name never creates a second entry.
 			/// </summary>
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public void SetColumn(string name, string value, string ns)
+			public void SetColumn(string name, string value, string comment)
 			{
 				HardwareProbe.ColumnEntry entry;
 				if (!this.HasColumn(name))
 				{
-					entry = new HardwareProbe.ColumnEntry(name, value, HardwareProbe.FieldState.Value, ns);
+					entry = new HardwareProbe.ColumnEntry(name, value, HardwareProbe.FieldState.Value, comment);
 					this.columns.Add(name, entry);
 				}
 				else
 				{
 					entry = (HardwareProbe.ColumnEntry)this.columns[name];
 					entry.Value = value;
-					entry.Comment = ns;
+					entry.Comment = comment;
 				}
 			}
 
 			/// <summary>
-			/// A new entry gets a null ns. An existing entry instead has its ns replaced with this
-			/// schema's default value.
+			/// A new entry gets a null comment. An existing entry instead has its comment replaced with the
+			/// section's own comment.
 			/// </summary>
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			public void SetColumn(string name, string value)
@@ -122,7 +122,7 @@ namespace AdapterInfo
 				{
 					entry = (HardwareProbe.ColumnEntry)this.columns[name];
 					entry.Value = value;
-					entry.Comment = (string)this.defaultValue;
+					entry.Comment = (string)this.sectionComment;
 				}
 			}
 
@@ -132,7 +132,7 @@ namespace AdapterInfo
 
 			private object schemaName = "";
 
-			private object defaultValue;
+			private object sectionComment;
 
 			private int cachedCount;
 		}

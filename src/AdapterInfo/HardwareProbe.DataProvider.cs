@@ -74,7 +74,7 @@ namespace AdapterInfo
                 for (int sectionIndex = 0; sectionIndex < root.Count; sectionIndex++)
                 {
                     CsvSchema section = (CsvSchema)root[sectionIndex];
-                    writer.WriteSection(section.Name, section.GetDefaultValue());
+                    writer.WriteSection(section.Name, section.GetComment());
 
                     for (int entryIndex = 0; entryIndex < section.ColumnCount(); entryIndex++)
                     {
